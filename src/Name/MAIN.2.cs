@@ -283,7 +283,7 @@ namespace Name
                         MissionStartswitch1 = 0;
 
 
-                        AddDuffel();
+                        AddDuffelwithvariation(0);
 
 
 

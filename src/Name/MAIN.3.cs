@@ -337,9 +337,9 @@ namespace Name
         /// These three overloads let a group be passed as a Hash, a ulong or an int; each forwards
         /// it unchanged to the same native.
         /// </summary>
-        public static void SetRelationshipBetweenGroups(RelationshipTypes relationship, Hash group1, Hash group2) => Function.Call(Hash.SET_RELATIONSHIP_BETWEEN_GROUPS, relationship, group1, group2);
-        public static void SetRelationshipBetweenGroups(RelationshipTypes relationship, ulong group1, ulong group2) => Function.Call(Hash.SET_RELATIONSHIP_BETWEEN_GROUPS, relationship, group1, group2);
-        public static void SetRelationshipBetweenGroups(RelationshipTypes relationship, int group1, int group2) => Function.Call(Hash.SET_RELATIONSHIP_BETWEEN_GROUPS, relationship, group1, group2);
+        public static void SetRelationshipBetweenGroups(Relationship relationship, Hash group1, Hash group2) => Function.Call(Hash.SET_RELATIONSHIP_BETWEEN_GROUPS, relationship, group1, group2);
+        public static void SetRelationshipBetweenGroups(Relationship relationship, ulong group1, ulong group2) => Function.Call(Hash.SET_RELATIONSHIP_BETWEEN_GROUPS, relationship, group1, group2);
+        public static void SetRelationshipBetweenGroups(Relationship relationship, int group1, int group2) => Function.Call(Hash.SET_RELATIONSHIP_BETWEEN_GROUPS, relationship, group1, group2);
         #endregion
 
         #region Misc Functions

@@ -177,7 +177,7 @@ namespace Name
                         boltcutteranim.Delete();
                         // The duffel removed before the scene is given back here, after the scene
                         // bag is gone, so the player never carries two bags.
-                        AddDuffel();
+                        AddDuffelwithvariation(0);
                         Game.Player.Character.Task.ClearAll();
                         MissionIndex = 100;
                     }

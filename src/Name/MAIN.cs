@@ -47,6 +47,7 @@ namespace Name
 		/// initialisers.
 		/// </summary>
 		public static int SECURITYCAMSCALE;
+		public static int MORGUE_LAPTOP;
 		private bool scaleformshowing = false;
 		
 		private int ShardTimer;
@@ -81,6 +82,21 @@ namespace Name
 		private int check2 = 0;
 		
 		public static int MISSIONPASSED1;
+		/// <summary>
+		/// The mission runs from load: stage 0 puts up the map blip on the first tick.
+		/// </summary>
+		private bool MissionActive = true;
+		private int MissionIndex = 0;
+		/// <summary>
+		/// The heist's running take, added to by the looting scripts and paid out at stage 8.
+		/// </summary>
+		public static int take;
+		/// <summary>
+		/// Counts every finished grab of a stack or trolley; stage 4 moves on at 1.
+		/// </summary>
+		public static int animsfinishedcheck;
+		public static string[] CutscenePed1Comp = new string[12];
+		public static string[] CutscenePed6Comp = new string[12];
 		/// <summary>
 		/// Field initialisers run before the constructor body, so these scaleform requests are
 		/// issued when the script instance is created. Each returns a handle that may not be loaded
@@ -198,6 +214,7 @@ namespace Name
 		private List<Blip> trollybliplist = new List<Blip>();
 		private List<Blip> stackbliplist = new List<Blip>();
 		private List<Ped> pedlist = new List<Ped>();
+		private List<Ped> enemylist = new List<Ped>();
 		
 		
 		//Phase 3 xD

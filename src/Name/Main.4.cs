@@ -107,7 +107,7 @@ namespace Name
                 Function.Call(Hash.SET_EVERYONE_IGNORE_PLAYER, Game.Player, true);
                 // From this point the script blocks for 500 + 2500 + 2500 + 1000 = 6500 ms in
                 // total.
-                UI.Screen.FadeOut(500);
+                GTA.UI.Screen.FadeOut(500);
 				Wait(2500);
 				// Ending the game's own respawn script stops it from taking over the death and
 				// moving the player to its usual respawn point.
@@ -126,7 +126,7 @@ namespace Name
                 Function.Call(Hash.NETWORK_RESURRECT_LOCAL_PLAYER, spawn_or_points.X, spawn_or_points.Y, spawn_or_points.Z, GameplayCamera.Direction.ToHeading(), false, false);
                 Function.Call(Hash.FORCE_GAME_STATE_PLAYING);
                 Wait(2500);
-				UI.Screen.FadeIn(500);
+				GTA.UI.Screen.FadeIn(500);
 				// Any lingering screen effects from death are cleared, and the HUD is shown again.
 				Function.Call(Hash.ANIMPOSTFX_STOP_ALL);
 				Function.Call(Hash.DISPLAY_HUD, true);

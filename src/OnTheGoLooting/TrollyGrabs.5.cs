@@ -3,9 +3,6 @@ using GTA.Math;
 using GTA.Native;
 using System;
 using System.Drawing;
-using static LostMcHeist.API;
-using static OnTheGoLooting.ItemLootStarter;
-using static OnTheGoLooting.ModFunctions;
 using Font = GTA.UI.Font;
 
 namespace OnTheGoLooting

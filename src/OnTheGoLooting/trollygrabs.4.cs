@@ -3,7 +3,6 @@ using GTA.Math;
 using GTA.UI;
 using GTA.Native;
 using System.Threading.Tasks;
-using static OnTheGoLooting.Name;
 using System.Windows.Forms;
 using System.Drawing;
 

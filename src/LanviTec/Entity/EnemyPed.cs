@@ -4,7 +4,6 @@ using GTA;
 using GTA.UI;
 using GTA.Math;
 using GTA.Native;
-using LostMcHeist;
 
 namespace LanviTec.Entity
 {

@@ -4,7 +4,6 @@ using GTA;
 using GTA.UI;
 using GTA.Native;
 using GTA.Math;
-using LostMcHeist;
 
 namespace LanviTec.Entity
 {
