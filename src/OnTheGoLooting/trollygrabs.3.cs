@@ -399,7 +399,7 @@ namespace OnTheGoLooting
                     CamRotate();
                     if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci2) > 0.99f)
                     {
-                        TimerBar = false;
+                        TimerBar3 = false;
 
                         if (CutsceneCam != null)
                         {

@@ -407,7 +407,7 @@ namespace OnTheGoLooting
                     CamRotate();
                     if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci2) > 0.99f)
                     {
-                        TimerBar = false;
+                        TimerBar3 = false;
                         if (CutsceneCam != null)
                         {
                             // The camera is nulled after delete so that stage 20 creates a fresh
