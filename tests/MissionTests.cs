@@ -174,7 +174,7 @@ namespace LostMCClubhouseHeist.Tests
         {
             using (var p = new Play())
             {
-                p.ToLooting().StandAt("imp_prop_impexp_coke_trolly").Do("press Context", "tick 5");
+                p.ToLooting().StandAt("imp_prop_impexp_coke_trolly").Do("press Context", "tick 6");
                 Prop trolley = p.Props("imp_prop_impexp_coke_trolly").Single(t => t.Position.X == 1000f);
                 int calls = p.Host.Calls.Count;
 

@@ -6,13 +6,11 @@ namespace Name
     public partial class MAIN : Script
     {
         /// <summary>
-        /// Shows help text for this frame only; callers must call it again each tick.
+        /// Shows help text for this frame only, through the looting scripts' helper.
         /// </summary>
         public static void DisplayHelpTextThisFrame(string text)
         {
-            Function.Call(Hash.BEGIN_TEXT_COMMAND_DISPLAY_HELP, "STRING");
-            Function.Call(Hash.ADD_TEXT_COMPONENT_SUBSTRING_PLAYER_NAME, text);
-            Function.Call(Hash.END_TEXT_COMMAND_DISPLAY_HELP, 0, 0, 1, -1);
+            OnTheGoLooting.allgrabs.DisplayHelpTextThisFrame(text);
         }
 
         public static void HudandRadar(bool hud, bool radar)
