@@ -57,7 +57,7 @@ namespace LostMCClubhouseHeist.Tests
                 p.Do("kill 1");
                 pool.Update();
                 pool.Clear();
-                Assert.Empty(p.Host.Entities.OfType<Ped>().Where(e => e != p.Player));
+                Assert.DoesNotContain(p.Host.Entities.OfType<Ped>(), e => e != p.Player);
                 Assert.Empty(p.Host.Blips);
                 Assert.Equal(0, pool.DeadCount);
                 Assert.False(pool.IsGroupAlerted);

@@ -34,7 +34,7 @@ namespace LostMCClubhouseHeist.Tests
                 Assert.Equal(12000, Name.MAIN.take);
 
                 p.Do("tick 600");
-                Assert.Empty(p.Props("h4_prop_h4_cash_stack_01a").Where(s => s.Position.X == 1000f));
+                Assert.DoesNotContain(p.Props("h4_prop_h4_cash_stack_01a"), s => s.Position.X == 1000f);
                 Assert.Contains("subtitle: Continue searching the ~y~Lost Mc Clubhouse~w~ for ~g~Loot~w~ or leave.", p.Host.Texts);
             }
         }

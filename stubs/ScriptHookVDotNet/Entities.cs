@@ -82,7 +82,7 @@ namespace GTA
 
 		public Blip AddBlip()
 		{
-			blip = new Blip(this);
+			blip = new Blip();
 			return blip;
 		}
 
@@ -191,8 +191,6 @@ namespace GTA
 
 	public sealed class Blip
 	{
-		readonly Entity entity;
-		readonly Vector3 position;
 		bool deleted;
 
 		internal Blip(int handle)
@@ -201,23 +199,13 @@ namespace GTA
 			deleted = true;
 		}
 
-		internal Blip(Entity entity)
+		internal Blip()
 		{
-			this.entity = entity;
-			Handle = World.NextHandle();
-			World.Blips.Add(this);
-		}
-
-		internal Blip(Vector3 position)
-		{
-			this.position = position;
 			Handle = World.NextHandle();
 			World.Blips.Add(this);
 		}
 
 		public int Handle { get; }
-
-		public Vector3 Position => entity != null ? entity.Position : position;
 
 		public string Name { get; set; }
 
@@ -249,12 +237,9 @@ namespace GTA
 	{
 		internal Camera(Vector3 position, Vector3 rotation)
 		{
-			Handle = World.NextHandle();
 			Position = position;
 			Rotation = rotation;
 		}
-
-		public int Handle { get; }
 
 		public Vector3 Position { get; set; }
 
@@ -267,7 +252,6 @@ namespace GTA
 
 		public void Delete()
 		{
-			World.Cameras.Remove(this);
 		}
 	}
 
@@ -338,31 +322,27 @@ namespace GTA
 
 	public sealed class Weapon
 	{
-		internal Weapon(WeaponHash hash, int ammo)
+		internal Weapon(WeaponHash hash)
 		{
 			Hash = hash;
-			Ammo = ammo;
 		}
 
 		public WeaponHash Hash { get; }
-
-		public int Ammo { get; set; }
 	}
 
 	public sealed class WeaponCollection
 	{
 		readonly Dictionary<WeaponHash, Weapon> weapons = new Dictionary<WeaponHash, Weapon>();
 
-		public Weapon Current { get; private set; } = new Weapon(WeaponHash.Unarmed, 0);
+		public Weapon Current { get; private set; } = new Weapon(WeaponHash.Unarmed);
 
 		public Weapon Give(WeaponHash hash, int ammoCount, bool equipNow, bool isAmmoLoaded)
 		{
 			Weapon weapon;
 			if (!weapons.TryGetValue(hash, out weapon))
 			{
-				weapons[hash] = weapon = new Weapon(hash, 0);
+				weapons[hash] = weapon = new Weapon(hash);
 			}
-			weapon.Ammo += ammoCount;
 			if (equipNow)
 			{
 				Current = weapon;
@@ -390,14 +370,14 @@ namespace GTA
 			weapons.Remove(hash);
 			if (Current.Hash == hash)
 			{
-				Current = new Weapon(WeaponHash.Unarmed, 0);
+				Current = new Weapon(WeaponHash.Unarmed);
 			}
 		}
 
 		public void RemoveAll()
 		{
 			weapons.Clear();
-			Current = new Weapon(WeaponHash.Unarmed, 0);
+			Current = new Weapon(WeaponHash.Unarmed);
 		}
 	}
 

@@ -39,8 +39,6 @@ namespace ScriptHookVDotNet
 
 		public IEnumerable<Blip> Blips => World.Blips;
 
-		public IEnumerable<Camera> Cameras => World.Cameras;
-
 		/// <summary>Every native call so far, in order.</summary>
 		public IReadOnlyList<KeyValuePair<Hash, InputArgument[]>> Calls => Function.Calls;
 

@@ -19,7 +19,6 @@ namespace GTA.Native
 		public static implicit operator InputArgument(int value) => new InputArgument(value);
 		public static implicit operator InputArgument(uint value) => new InputArgument(value);
 		public static implicit operator InputArgument(byte value) => new InputArgument((int)value);
-		public static implicit operator InputArgument(long value) => new InputArgument(value);
 		public static implicit operator InputArgument(ulong value) => new InputArgument(value);
 		public static implicit operator InputArgument(float value) => new InputArgument(value);
 		public static implicit operator InputArgument(double value) => new InputArgument((float)value);
@@ -31,7 +30,6 @@ namespace GTA.Native
 		public static implicit operator InputArgument(Blip value) => new InputArgument(value);
 		public static implicit operator InputArgument(Camera value) => new InputArgument(value);
 		public static implicit operator InputArgument(Player value) => new InputArgument(value);
-		public static unsafe implicit operator InputArgument(void* value) => new InputArgument(new IntPtr(value));
 		public static unsafe implicit operator InputArgument(int* value) => new InputArgument(new IntPtr(value));
 
 		internal int ToInt()
@@ -40,7 +38,6 @@ namespace GTA.Native
 			{
 				case int i: return i;
 				case uint u: return unchecked((int)u);
-				case long l: return unchecked((int)l);
 				case ulong ul: return unchecked((int)ul);
 				case Hash h: return unchecked((int)(ulong)h);
 				case float f: return (int)f;

@@ -166,7 +166,6 @@ namespace GTA
 	{
 		internal static List<Entity> Entities = new List<Entity>();
 		internal static List<Blip> Blips = new List<Blip>();
-		internal static List<Camera> Cameras = new List<Camera>();
 		internal static List<Vector3> FrameMarkers = new List<Vector3>();
 		static int lastHandle;
 		static Camera renderingCamera;
@@ -176,7 +175,6 @@ namespace GTA
 		{
 			Entities.Clear();
 			Blips.Clear();
-			Cameras.Clear();
 			FrameMarkers.Clear();
 			renderingCamera = null;
 			gameplayCamera = new Camera(new Vector3(), new Vector3());
@@ -216,14 +214,12 @@ namespace GTA
 
 		public static Camera CreateCamera(Vector3 position, Vector3 rotation, float fov)
 		{
-			var camera = new Camera(position, rotation);
-			Cameras.Add(camera);
-			return camera;
+			return new Camera(position, rotation);
 		}
 
 		public static Blip CreateBlip(Vector3 position)
 		{
-			return new Blip(position);
+			return new Blip();
 		}
 
 		public static RelationshipGroup AddRelationshipGroup(string name)
