@@ -33,8 +33,6 @@ namespace ScriptHookVDotNet
 			Game.Reset(seed);
 		}
 
-		public IReadOnlyList<Script> Scripts => scripts;
-
 		public IEnumerable<Entity> Entities => World.Entities;
 
 		public IEnumerable<Blip> Blips => World.Blips;
