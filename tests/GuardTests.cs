@@ -61,6 +61,8 @@ namespace LostMCClubhouseHeist.Tests
                 Assert.Empty(p.Host.Blips);
                 Assert.Equal(0, pool.DeadCount);
                 Assert.False(pool.IsGroupAlerted);
+                pool.Update();
+                Assert.Equal(0, pool.Count);
             }
         }
     }

@@ -89,6 +89,7 @@ namespace LanviTec.Entity
                     e.Dispose();
                 }
             }
+            _pool.Clear();
             IsGroupAlerted = false;
             DeadCount = 0;
         }
