@@ -40,11 +40,15 @@ namespace Name
             MISSIONPASSED3 = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE_WITH_IGNORE_SUPER_WIDESCREEN, "MP_CELEBRATION");
         }
 
-        private void DeleteMissionPassScaleform()
+        /// <summary>
+        /// The native takes each movie handle by pointer.
+        /// </summary>
+        private unsafe void DeleteMissionPassScaleform()
         {
-            Function.Call(Hash.SET_SCALEFORM_MOVIE_AS_NO_LONGER_NEEDED, MISSIONPASSED);
-            Function.Call(Hash.SET_SCALEFORM_MOVIE_AS_NO_LONGER_NEEDED, MISSIONPASSED2);
-            Function.Call(Hash.SET_SCALEFORM_MOVIE_AS_NO_LONGER_NEEDED, MISSIONPASSED3);
+            int background = MISSIONPASSED, foreground = MISSIONPASSED2, celebration = MISSIONPASSED3;
+            Function.Call(Hash.SET_SCALEFORM_MOVIE_AS_NO_LONGER_NEEDED, &background);
+            Function.Call(Hash.SET_SCALEFORM_MOVIE_AS_NO_LONGER_NEEDED, &foreground);
+            Function.Call(Hash.SET_SCALEFORM_MOVIE_AS_NO_LONGER_NEEDED, &celebration);
         }
 
         /// <summary>

@@ -559,9 +559,7 @@ namespace Name
 
                                     if (ped != null) {
 
-                                        ped.Delete();
-
-                                        // The blip is looked up after the ped has been deleted; a
+                                        // The blip is looked up before the ped is deleted; a
                                         // handle of 0 means no blip was found, and the delete is
                                         // then skipped.
                                         Blip ReturnBlip = Function.Call<Blip>(Hash.GET_BLIP_FROM_ENTITY, ped);
@@ -571,6 +569,8 @@ namespace Name
                                             ReturnBlip.Delete();
 
                                         }
+
+                                        ped.Delete();
                                         pedlist.Remove(ped);
 
 
@@ -710,8 +710,6 @@ namespace Name
 
                         if (ped != null) {
 
-                            ped.Delete();
-
                             Blip ReturnBlip = Function.Call<Blip>(Hash.GET_BLIP_FROM_ENTITY, ped);
 
                             if (ReturnBlip.Handle != 0) {
@@ -719,6 +717,8 @@ namespace Name
                                 ReturnBlip.Delete();
 
                             }
+
+                            ped.Delete();
                             pedlist.Remove(ped);
 
 

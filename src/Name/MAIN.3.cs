@@ -351,13 +351,14 @@ namespace Name
         /// </summary>
         public void RequestShard() => ShardMissionStartPass = Function.Call<int>(Hash.REQUEST_SCALEFORM_MOVIE, "MIDSIZED_MESSAGE");
 
-        public void DeleteShard()
+        public unsafe void DeleteShard()
         {
             // The movie is only released if it has loaded, so calling this before RequestShard or
-            // twice in a row has no effect.
+            // twice in a row has no effect. The native takes the handle by pointer.
             if (Function.Call<bool>(Hash.HAS_SCALEFORM_MOVIE_LOADED, ShardMissionStartPass))
             {
-                Function.Call<int>(Hash.SET_SCALEFORM_MOVIE_AS_NO_LONGER_NEEDED, ShardMissionStartPass);
+                int shard = ShardMissionStartPass;
+                Function.Call<int>(Hash.SET_SCALEFORM_MOVIE_AS_NO_LONGER_NEEDED, &shard);
             }
         }
 

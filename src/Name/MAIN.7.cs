@@ -142,9 +142,9 @@ namespace Name
 
         /// <summary>
         /// Passing true enables the island's scenario peds, map zones, beach music emitters and
-        /// ocean settings, then requests the island IPLs. Passing false turns all of these off and
-        /// removes the same IPL list. Both branches must name the same IPLs so that a load followed
-        /// by an unload leaves nothing behind.
+        /// ocean settings and switches its disabled-zone list off, then requests the island IPLs.
+        /// Passing false reverses each of these and removes the same IPL list. Both branches must
+        /// name the same IPLs so that a load followed by an unload leaves nothing behind.
         /// </summary>
         public static void IslandLoad(bool isislandloaded)
         {
@@ -152,7 +152,7 @@ namespace Name
             Function.Call((Hash)0x9A9D1BA639675CF1, "HeistIsland", isislandloaded);
             Function.Call((Hash)0x5E1460624D194A38, isislandloaded);
             Function.Call((Hash)0xF3638DAE8C4045E1, "azl_dlc_hei4_island_zones", isislandloaded, isislandloaded);
-            Function.Call((Hash)0xF3638DAE8C4045E1, "AZL_DLC_Hei4_Island_Disabled_Zones", isislandloaded, isislandloaded);
+            Function.Call((Hash)0xF3638DAE8C4045E1, "AZL_DLC_Hei4_Island_Disabled_Zones", !isislandloaded, isislandloaded);
             Function.Call(Hash.SET_STATIC_EMITTER_ENABLED, "se_dlc_hei4_island_beach_party_music_new_01_left", isislandloaded);
             Function.Call(Hash.SET_STATIC_EMITTER_ENABLED, "se_dlc_hei4_island_beach_party_music_new_01_right", isislandloaded);
             Function.Call((Hash)0xF74B1FFA4A15FBEA, isislandloaded);

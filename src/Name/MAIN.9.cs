@@ -365,10 +365,13 @@ namespace Name
         public void carcreate(Vector3 pos, Vector3 rot, bool isfrozen, bool isinvincible, VehicleHash vehiclehash)
         {
          var m_car = World.CreateVehicle(RequestModel(vehiclehash), new Vector3(pos.X, pos.Y, pos.Z), 0.0f);
+         if (m_car != null)
+         {
          m_car.Rotation = rot;
          m_car.IsInvincible = isinvincible;
          m_car.IsPositionFrozen = isfrozen;
          carlist.Add(m_car);
+         }
         }
 
         /// <summary>
@@ -378,9 +381,12 @@ namespace Name
         public void enemycarcreate(Vector3 pos, float rot, bool isfrozen, bool isinvincible, VehicleHash vehiclehash)
         {
           var m_car = World.CreateVehicle(RequestModel(vehiclehash), new Vector3(pos.X, pos.Y, pos.Z), rot);
+          if (m_car != null)
+          {
           m_car.IsInvincible = isinvincible;
           m_car.IsPositionFrozen = isfrozen;
           enemycarlist.Add(m_car);
+          }
         }
 
         /// <summary>

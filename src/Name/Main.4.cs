@@ -320,6 +320,7 @@ namespace Name
                     Wait(500);
                     Function.Call(Hash.RELEASE_NAMED_SCRIPT_AUDIO_BANK, "ALARM_KLAXON_05");
                     Function.Call(Hash.REQUEST_SCRIPT_AUDIO_BANK, "ALARM_KLAXON_05", false, -1);
+					Function.Call(Hash.RELEASE_SOUND_ID, alarmsoundint1);
 					alarmsoundint1 = Function.Call<int>(Hash.GET_SOUND_ID);
 					Function.Call(Hash.RELEASE_NAMED_SCRIPT_AUDIO_BANK, "ALARM_KLAXON_05");
 					Function.Call(Hash.REQUEST_SCRIPT_AUDIO_BANK, "ALARM_KLAXON_05", false, -1);
