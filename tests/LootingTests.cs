@@ -39,6 +39,34 @@ namespace LostMCClubhouseHeist.Tests
             }
         }
 
+        [Fact]
+        public void WithAnotherStackInReachOnlyTheChosenStackIsGrabbed()
+        {
+            using (var p = new Play())
+            {
+                p.ToLooting().Do("prop h4_prop_h4_cash_stack_01a 1000 1.6 0").StandAt("h4_prop_h4_weed_stack_01a");
+                p.Do("press Context", "tick 150");
+                HandTrip(p);
+                Assert.Equal(1750, Name.MAIN.take);
+
+                p.Do("tick 600");
+                Assert.DoesNotContain(p.Props("h4_prop_h4_weed_stack_01a"), s => s.Position.X == 1000f);
+                Assert.Contains(p.Props("h4_prop_h4_cash_stack_01a"), s => s.Position.X == 1000f);
+            }
+        }
+
+        [Fact]
+        public void NothingIsAddedOnceTheStackGrabHasEnded()
+        {
+            using (var p = new Play())
+            {
+                p.ToLooting().StandAt("h4_prop_h4_cash_stack_01a").Do("press Context", "tick 150", "goto 1000 0.9 0", "tick 600");
+                Assert.DoesNotContain(p.Props("h4_prop_h4_cash_stack_01a"), s => s.Position.X == 1000f);
+                p.Do("goto 1000 0.5 0", "tick 2");
+                Assert.Equal(0, Name.MAIN.take);
+            }
+        }
+
         [Theory]
         [InlineData("h4_prop_h4_weed_stack_01a", "weed", 1750)]
         [InlineData("h4_prop_h4_coke_stack_01a", "cocaine", 3000)]
@@ -140,6 +168,20 @@ namespace LostMCClubhouseHeist.Tests
                 Assert.False(trolley.Exists());
                 Assert.True(p.Props(emptied).Single().IsVisible);
                 Assert.Contains("subtitle: Continue searching the ~y~Lost Mc Clubhouse~w~ for ~g~Loot~w~ or leave.", p.Host.Texts);
+            }
+        }
+
+        [Fact]
+        public void WithAnotherTrolleyOfTheKindInReachOnlyTheChosenOneIsEmptied()
+        {
+            using (var p = new Play())
+            {
+                p.ToLooting().Do("prop ch_prop_gold_trolly_01b 1000 1.6 0").StandAt("ch_prop_gold_trolly_01a");
+                p.Do("press Context", "tick 6", "tick 600");
+                Assert.Empty(p.Props("ch_prop_gold_trolly_01a"));
+                Assert.Single(p.Props("ch_prop_gold_trolly_01b"));
+                Assert.Equal(1000f, p.Props("ch_prop_cash_low_trolly_01a").Single().Position.X);
+                Assert.Empty(p.Props("ch_prop_cash_low_trolly_01b"));
             }
         }
 

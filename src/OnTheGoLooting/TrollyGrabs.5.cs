@@ -115,8 +115,9 @@ namespace OnTheGoLooting
         public static void OnTickRotateChange(Prop Crate)
         {
             // Both branches need a scripted camera to move; without one the method does nothing.
+            // The stick's left-right axis turns right when pushed right and left when pushed left.
             if (World.RenderingCamera != null)
-                if (Game.IsControlPressed(GTA.Control.LookRightOnly) || Game.IsControlPressed(GTA.Control.WeaponWheelLeftRight))
+                if (Game.IsControlPressed(GTA.Control.LookRightOnly) || Function.Call<float>(Hash.GET_DISABLED_CONTROL_NORMAL, 0, (int)GTA.Control.WeaponWheelLeftRight) > 0f)
                 {
                     // Right input advances one degree per tick; only this branch wraps at 360.
                     _orbitAngle = _orbitAngle + 1;
@@ -130,7 +131,7 @@ namespace OnTheGoLooting
                     World.RenderingCamera.Position = new Vector3(OrbitPos.X, OrbitPos.Y, targetPos.Z);
                 }
                 else if (World.RenderingCamera != null)
-                    if (Game.IsControlPressed(GTA.Control.LookLeftOnly))
+                    if (Game.IsControlPressed(GTA.Control.LookLeftOnly) || Function.Call<float>(Hash.GET_DISABLED_CONTROL_NORMAL, 0, (int)GTA.Control.WeaponWheelLeftRight) < 0f)
                     {
                         // Left input subtracts without wrapping, so the angle can fall below 0;
                         // sine and cosine still give the right point.

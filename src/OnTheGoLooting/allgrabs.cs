@@ -18,6 +18,10 @@ namespace OnTheGoLooting
         Prop weedprop;
         Prop cokeprop;
         Prop goldprop;
+        /// <summary>
+        /// The stack whose prompt was taken; only it advances a running grab.
+        /// </summary>
+        Prop grabbedstack;
         private Prop bagprop6;
         private Prop handcashpropasd2;
         int avicci2;
@@ -66,10 +70,9 @@ namespace OnTheGoLooting
         /// </summary>
         float cashspeed = 0.5f;
         /// <summary>
-        /// This is the character at the time the script object was built. The rest of the class
-        /// reads Game.Player.Character anew.
+        /// This is the current player character, read anew on each use.
         /// </summary>
-        Ped player = Game.Player.Character;
+        Ped player => Game.Player.Character;
         Camera CutsceneCam;
 
         /// <summary>
@@ -275,8 +278,8 @@ namespace OnTheGoLooting
                                     cashprop = nearbyCash[i];
                                     string cash = "cash";
                                     // cashgrab is called for every matching prop in range on every
-                                    // tick. Once a grab is running it keeps going through the
-                                    // shared state in gtgrabint5, whichever prop is passed in.
+                                    // tick. Once a grab is running, only the stack it was started
+                                    // on moves the shared state in gtgrabint5 on.
                                     cashgrab(cashprop, cash, 0);
                                 }
                             }
@@ -416,6 +419,7 @@ namespace OnTheGoLooting
             // 30 moves on to "grab", 31 controls the grab speed, 32 to 34 pause and resume it, 40
             // plays "exit", and 50 cleans up and returns to 0. gtgrabint5 is one field shared by
             // every prop, so only one grab can run at a time.
+            if (gtgrabint5 != 0 && gold.Handle != grabbedstack.Handle) return;
             switch (gtgrabint5)
             {
                 #region CASH
@@ -438,6 +442,7 @@ namespace OnTheGoLooting
                         DisplayHelpTextThisFrame("Press ~INPUT_CONTEXT~ to take the " + type);
                         if (Game.IsControlJustPressed(GTA.Control.Context))
                         {
+                            grabbedstack = gold;
                             Function.Call(Hash.REQUEST_ANIM_DICT, "anim@scripted@heist@ig1_table_grab@cash@male@");
                             while (!Function.Call<bool>(Hash.HAS_ANIM_DICT_LOADED, "anim@scripted@heist@ig1_table_grab@cash@male@"))
                             {
@@ -621,20 +626,19 @@ namespace OnTheGoLooting
                                 gametimer = Game.GameTime + 400;
                             }
                         }
-                        // The rate is capped at 1.2 and floored at 0.5. The cap is applied after
-                        // the rate was already sent to the scenes, so the scenes can run at up to
-                        // 1.3 until the next change.
+                        // The rate is capped at 1.2 and floored at 0.5, and the clamped rate is
+                        // sent to the scenes again, so they never run outside that range.
                         if (cashspeed > 1.2f)
                         {
                             cashspeed = 1.2f;
-                        }
-                        // The rate below 0.5 is sent to the scenes before cashspeed is reset to
-                        // 0.5. The scenes keep that lower rate until the next click or decay step.
-                        if (cashspeed <= 0.5f)
-                        {
                             Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
                             Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, extra, cashspeed);
+                        }
+                        if (cashspeed <= 0.5f)
+                        {
                             cashspeed = 0.5f;
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, extra, cashspeed);
                         }
                         // The grab pauses only when the speed is at the 0.5 floor and a frame
                         // lands within 0.0001 of one of these phases. A frame that steps over that
@@ -729,7 +733,7 @@ namespace OnTheGoLooting
                     Function.Call(Hash.RELEASE_NAMED_SCRIPT_AUDIO_BANK, "DLC_HEI4/DLCHEI4_GENERIC_01", false);
                     Function.Call(Hash.RELEASE_NAMED_SCRIPT_AUDIO_BANK, "DLC_HEIST3/HEIST_FINALE_STEAL_PAINTINGS", false);
                     // The idle clip loops until the player clicks in state 33.
-                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_LOOPED, idlescene);
+                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_LOOPED, idlescene, true);
 
                     gtgrabint5 = 33;
                     break;
@@ -795,8 +799,10 @@ namespace OnTheGoLooting
                         gold.IsVisible = false;
 
                         // Clearing TimerBar stops the block in OnTick that re-arms the take
-                        // counter, so nothing more is added after the grab clip ends.
+                        // counter, and clearing LeSecondBool disarms an add still pending, so
+                        // nothing more is added after the grab clip ends.
                         TimerBar = false;
+                        LeSecondBool = false;
 
 
                         Function.Call(Hash.REQUEST_ANIM_DICT, "anim@scripted@heist@ig1_table_grab@cash@male@");

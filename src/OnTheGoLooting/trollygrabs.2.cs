@@ -18,6 +18,7 @@ namespace OnTheGoLooting
         /// </summary>
         private void goldtrollygrab(Prop trolly, string text, string trollyreplacetype)
         {
+            if (lootingcreatorg1 != 10 && trolly.Handle != grabbedtrolly.Handle) return;
             switch (lootingcreatorg1)
             {
                 case 10:
@@ -32,6 +33,7 @@ namespace OnTheGoLooting
                             DisplayHelpTextThisFrame("Press ~INPUT_CONTEXT~ to take the " + text);
                             if (Game.IsControlJustPressed(GTA.Control.Context))
                             {
+                                grabbedtrolly = trolly;
                               
                                 Function.Call(Hash.REQUEST_ANIM_DICT, "anim@heists@ornate_bank@grab_cash");
                                 while (!Function.Call<bool>(Hash.HAS_ANIM_DICT_LOADED, "anim@heists@ornate_bank@grab_cash"))

@@ -21,6 +21,7 @@ namespace OnTheGoLooting
         /// </summary>
         private void diamondtrollygrab(Prop trolly, string text, string trollyreplacetype)
         {
+            if (lootingcreator3d1 != 10 && trolly.Handle != grabbedtrolly.Handle) return;
             switch (lootingcreator3d1)
             {
                     //Turns off trollies and spawns in the bag and cash
@@ -34,6 +35,7 @@ namespace OnTheGoLooting
                         DisplayHelpTextThisFrame("Press ~INPUT_CONTEXT~ to take the " + text);
                         if (Game.IsControlJustPressed(GTA.Control.Context))
                         {
+                            grabbedtrolly = trolly;
                             Function.Call(Hash.REQUEST_ANIM_DICT, "anim@heists@ornate_bank@grab_cash");
                             while (!Function.Call<bool>(Hash.HAS_ANIM_DICT_LOADED, "anim@heists@ornate_bank@grab_cash"))
                                 Script.Wait(0);

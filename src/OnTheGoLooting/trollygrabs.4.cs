@@ -15,6 +15,7 @@ namespace OnTheGoLooting
 			// Each call runs one stage and then returns. The stages go 10, 1, 2, 20, 30, 31, then
 			// cycle through 32, 33 and 34 while paused, then 40, 50 and back to 10. Stages 10, 20
 			// and 30 can hold the script inside Wait loops.
+			if (cocainetrolly != 10 && trolly.Handle != grabbedtrolly.Handle) return;
 			switch (cocainetrolly)
 			{
 				case 10:
@@ -35,6 +36,7 @@ namespace OnTheGoLooting
                         DisplayHelpTextThisFrame("Press ~INPUT_CONTEXT~ to take the " + text);
                         if (Game.IsControlJustPressed(GTA.Control.Context))
                         {
+                            grabbedtrolly = trolly;
                             Function.Call(Hash.REQUEST_ANIM_DICT, "anim@heists@ornate_bank@grab_cash");
                             while (!Function.Call<bool>(Hash.HAS_ANIM_DICT_LOADED, "anim@heists@ornate_bank@grab_cash"))
                             {

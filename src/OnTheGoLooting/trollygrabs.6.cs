@@ -15,6 +15,7 @@ namespace OnTheGoLooting
         /// </summary>
         private void cashtrollygrab(Prop trolly, string text, string trollyreplacetype)
         {
+            if (lootingcreator2c1 != 10 && trolly.Handle != grabbedtrolly.Handle) return;
             switch (lootingcreator2c1)
             {
                 case 10:
@@ -25,6 +26,7 @@ namespace OnTheGoLooting
                         DisplayHelpTextThisFrame("Press ~INPUT_CONTEXT~ to take the " + text);
                         if (Game.IsControlJustPressed(GTA.Control.Context))
                         {
+                            grabbedtrolly = trolly;
                             while (!Function.Call<bool>(Hash.HAS_ANIM_DICT_LOADED, "anim@heists@ornate_bank@grab_cash"))
                             {
                                 Script.Wait(0);

@@ -12,7 +12,7 @@ namespace OnTheGoLooting
     partial class trollygrabs : Script 
     {
 
-        Ped player = Game.Player.Character;
+        Ped player => Game.Player.Character;
 
         float cashspeed = 0.5f;
         Camera cam11;
@@ -21,6 +21,10 @@ namespace OnTheGoLooting
 
         private int avicci2;
         private int avicci;
+        /// <summary>
+        /// The trolley whose prompt was taken; only it advances a running grab.
+        /// </summary>
+        private Prop grabbedtrolly;
 
         int lootingcreator2c1 = 10;
         int lootingcreator2c2 = 10;
