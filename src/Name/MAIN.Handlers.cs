@@ -661,7 +661,7 @@ namespace Name
         /// releases the alarm sounds, and restores audio flags, HUD, control and visibility,
         /// whatever stage the mission was in.
         /// </summary>
-        private void Class1_Aborted(object sender, EventArgs e) {
+        private void onAborted(object sender, EventArgs e) {
 
 
             {

@@ -149,17 +149,18 @@ namespace Name
                     // Both scenes are anchored at the lock's position and rotation with the same
                     // rotation order as the initial-offset lookups, so the ped, bag and chain line
                     // up with where the slide placed the player.
-                    avicci = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, lockprop.Position.X, lockprop.Position.Y, lockprop.Position.Z, lockprop.Rotation.X, lockprop.Rotation.Y, lockprop.Rotation.Z, 2);
-                    avicci2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, lockprop.Position.X, lockprop.Position.Y, lockprop.Position.Z, lockprop.Rotation.X, lockprop.Rotation.Y, lockprop.Rotation.Z, 2);
+                    lockbreakscene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, lockprop.Position.X, lockprop.Position.Y, lockprop.Position.Z, lockprop.Rotation.X, lockprop.Rotation.Y, lockprop.Rotation.Z, 2);
+                    cutterscene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, lockprop.Position.X, lockprop.Position.Y, lockprop.Position.Z, lockprop.Rotation.X, lockprop.Rotation.Y, lockprop.Rotation.Z, 2);
                     // The ped is tasked before the props are attached to the scene, and
                     // FORCE_ENTITY_AI_AND_ANIMATION_UPDATE below applies the pose this frame so
                     // there is no one-frame pop before the scene starts.
-                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, avicci, "anim@scripted@heist@ig4_bolt_cutters@male@", "action_male", 4.0f, -15.0f, 3341, 16, 1148846080, 0);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci, "action_bag", "anim@scripted@heist@ig4_bolt_cutters@male@", 1.0f, -1f, 0, 1148846080);
-                    // The cutter plays on its own scene, avicci2, not on avicci, so its phase runs
-                    // independently; only avicci's phase is checked before cleanup.
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, boltcutteranim, avicci2, "action_cutter", "anim@scripted@heist@ig4_bolt_cutters@male@", 1.0f, -1f, 0, 1148846080);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, lockprop, avicci, "action_chain", "anim@scripted@heist@ig4_bolt_cutters@male@", 1.0f, -1f, 0, 1148846080);
+                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, lockbreakscene, "anim@scripted@heist@ig4_bolt_cutters@male@", "action_male", 4.0f, -15.0f, 3341, 16, 1148846080, 0);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, lockbreakscene, "action_bag", "anim@scripted@heist@ig4_bolt_cutters@male@", 1.0f, -1f, 0, 1148846080);
+                    // The cutter plays on its own scene, cutterscene, not on lockbreakscene, so its
+                    // phase runs independently; only lockbreakscene's phase is checked before
+                    // cleanup.
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, boltcutteranim, cutterscene, "action_cutter", "anim@scripted@heist@ig4_bolt_cutters@male@", 1.0f, -1f, 0, 1148846080);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, lockprop, lockbreakscene, "action_chain", "anim@scripted@heist@ig4_bolt_cutters@male@", 1.0f, -1f, 0, 1148846080);
                     Function.Call(Hash.FORCE_ENTITY_AI_AND_ANIMATION_UPDATE, Game.Player.Character);
                     MissionIndex = 90;
                     break;
@@ -167,7 +168,7 @@ namespace Name
                     // Cleanup waits until the scene is effectively finished (phase above 0.99)
                     // rather than exactly 1, since the phase may never report a full 1.0 before
                     // the scene ends.
-                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci) > 0.99f)
+                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, lockbreakscene) > 0.99f)
                     {
                         // The lock, bag and cutter props are deleted here, so this case must run
                         // only once per scene; any later access to these fields in this state
@@ -280,23 +281,23 @@ namespace Name
             // expects.
             Function.Call(Hash.SCALEFORM_MOVIE_METHOD_ADD_PARAM_TEXTURE_NAME_STRING, new InputArgument[] { textheading });
         }
-        private void func_string_parm(string text)
+        private void ScaleformSTRING(string text)
         {
             Function.Call(Hash.SCALEFORM_MOVIE_METHOD_ADD_PARAM_TEXTURE_NAME_STRING, new InputArgument[] { text });
         }
-        private void ScaleformINT(int uParam2)
+        private void ScaleformINT(int value)
         {
-            Function.Call(Hash.SCALEFORM_MOVIE_METHOD_ADD_PARAM_INT, new InputArgument[] { uParam2 });
+            Function.Call(Hash.SCALEFORM_MOVIE_METHOD_ADD_PARAM_INT, new InputArgument[] { value });
 
         }
-        private void ScaleformFLOAT(float uParam1)
+        private void ScaleformFLOAT(float value)
         {
-            Function.Call(Hash.SCALEFORM_MOVIE_METHOD_ADD_PARAM_FLOAT, new InputArgument[] { uParam1 });
+            Function.Call(Hash.SCALEFORM_MOVIE_METHOD_ADD_PARAM_FLOAT, new InputArgument[] { value });
 
         }
-        private void ScaleformBOOL(bool uParam0)
+        private void ScaleformBOOL(bool value)
         {
-            Function.Call(Hash.SCALEFORM_MOVIE_METHOD_ADD_PARAM_BOOL, new InputArgument[] { uParam0 });
+            Function.Call(Hash.SCALEFORM_MOVIE_METHOD_ADD_PARAM_BOOL, new InputArgument[] { value });
         }
         #endregion
         #endregion 

@@ -448,8 +448,8 @@ namespace Name
             Function.Call(Hash.BEGIN_SCALEFORM_MOVIE_METHOD, ShardMissionStartPass, "SHOW_SHARD_MIDSIZED_MESSAGE");
             // A null title or description goes in as an empty string, so the scaleform call always
             // gets its two text arguments.
-            func_string_parm(ShardName ?? "");
-            func_string_parm(ShardDescription ?? "");
+            ScaleformSTRING(ShardName ?? "");
+            ScaleformSTRING(ShardDescription ?? "");
             ScaleformINT(2);
             ScaleformBOOL(false);
             ScaleformBOOL(true);

@@ -250,18 +250,18 @@ namespace Name
         /// </summary>
         public Model RequestModel(VehicleHash Name)
         {
-            Model NewCar = new Model(Name);
+            Model model = new Model(Name);
             // The 250 ms here only limits the first request. The loop below can wait much longer.
-            NewCar.Request(250);
-            if (NewCar.IsInCdImage && NewCar.IsValid)
+            model.Request(250);
+            if (model.IsInCdImage && model.IsValid)
             {
-                while (!NewCar.IsLoaded) Wait(50);
-                return NewCar;
+                while (!model.IsLoaded) Wait(50);
+                return model;
             }
             else
             {
-                NewCar.MarkAsNoLongerNeeded();
-                return NewCar;
+                model.MarkAsNoLongerNeeded();
+                return model;
             }
         }
         /// <summary>
@@ -269,17 +269,17 @@ namespace Name
         /// </summary>
         public Model RequestModel(PedHash Name)
         {
-            Model NewCar = new Model(Name);
-            NewCar.Request(250);
-            if (NewCar.IsInCdImage && NewCar.IsValid)
+            Model model = new Model(Name);
+            model.Request(250);
+            if (model.IsInCdImage && model.IsValid)
             {
-                while (!NewCar.IsLoaded) Wait(50);
-                return NewCar;
+                while (!model.IsLoaded) Wait(50);
+                return model;
             }
             else
             {
-                NewCar.MarkAsNoLongerNeeded();
-                return NewCar;
+                model.MarkAsNoLongerNeeded();
+                return model;
             }
         }
         /// <summary>
@@ -287,17 +287,17 @@ namespace Name
         /// </summary>
         public Model RequestModel(int Name)
         {
-            Model NewCar = new Model(Name);
-            NewCar.Request(250);
-            if (NewCar.IsInCdImage && NewCar.IsValid)
+            Model model = new Model(Name);
+            model.Request(250);
+            if (model.IsInCdImage && model.IsValid)
             {
-                while (!NewCar.IsLoaded) Wait(50);
-                return NewCar;
+                while (!model.IsLoaded) Wait(50);
+                return model;
             }
             else
             {
-                NewCar.MarkAsNoLongerNeeded();
-                return NewCar;
+                model.MarkAsNoLongerNeeded();
+                return model;
             }
         }
 
@@ -306,17 +306,17 @@ namespace Name
         /// </summary>
         public Model RequestModelPed(int Name)
         {
-            Model NewCarPed = new Model(Name);
-            NewCarPed.Request(250);
-            if (NewCarPed.IsInCdImage && NewCarPed.IsValid)
+            Model model = new Model(Name);
+            model.Request(250);
+            if (model.IsInCdImage && model.IsValid)
             {
-                while (!NewCarPed.IsLoaded) Wait(50);
-                return NewCarPed;
+                while (!model.IsLoaded) Wait(50);
+                return model;
             }
             else
             {
-                NewCarPed.MarkAsNoLongerNeeded();
-                return NewCarPed;
+                model.MarkAsNoLongerNeeded();
+                return model;
             }
         }
 

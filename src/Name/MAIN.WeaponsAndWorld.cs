@@ -327,13 +327,13 @@ namespace Name
         /// vertical scale is applied, and the alpha is always 255. Like other text draws, it must
         /// be called every frame.
         /// </summary>
-        private void drawNumber(int moneh, float x, float y, float scale, int r, int g, int b)
+        private void drawNumber(int money, float x, float y, float scale, int r, int g, int b)
         {
             Function.Call(Hash.BEGIN_TEXT_COMMAND_DISPLAY_TEXT, "ESDOLLA");
-            Function.Call(Hash.ADD_TEXT_COMPONENT_INTEGER, moneh);
+            Function.Call(Hash.ADD_TEXT_COMPONENT_INTEGER, money);
             // Passes the same value again along with a flag of 1. This call comes between the
             // begin and end text commands, so it must stay in that position.
-            Function.Call((Hash)0x0E4C749FF9DE9CC4, moneh, 1);
+            Function.Call((Hash)0x0E4C749FF9DE9CC4, money, 1);
             Function.Call(Hash.SET_TEXT_COLOUR, r, g, b, 255);
             // The first scale argument is 0, so only the second value sets the text size.
             Function.Call(Hash.SET_TEXT_SCALE, 0.0f, scale);

@@ -34,10 +34,10 @@ namespace Name
 			// onKeyDown never see unset payout values.
 			Tick += onTick;
 			KeyDown += onKeyDown;
-			// Class1_Aborted runs when the script is stopped or reloaded. Any entity, camera or
+			// onAborted runs when the script is stopped or reloaded. Any entity, camera or
 			// blip created later should be released there, since the lists and fields below are
 			// the only references held to them.
-			Aborted += Class1_Aborted;
+			Aborted += onAborted;
 			
 		}
 		
@@ -64,8 +64,8 @@ namespace Name
 		private int Alarm_Sounds;
 		private Scaleform scaleform;
 		private Blip vanblip;
-		private int avicci;
-		private int avicci2;
+		private int lockbreakscene;
+		private int cutterscene;
 		private bool themessagebool = false;
 		private bool Wall_In_Progress = false;
 		public static bool WallInProgress;

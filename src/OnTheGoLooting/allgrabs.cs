@@ -23,9 +23,9 @@ namespace OnTheGoLooting
         /// </summary>
         Prop grabbedstack;
         private Prop bagprop6;
-        private Prop handcashpropasd2;
-        int avicci2;
-        int extra;
+        private Prop handlootprop;
+        int syncscene;
+        int syncscene2;
         int idlescene;
         float setanimphaseagain;
         float setanimphaseagain2;
@@ -101,7 +101,7 @@ namespace OnTheGoLooting
                 switch (LeSecondInt)
                 {
                     case 0:
-                        if (handcashpropasd2.Position.DistanceTo(bagprop6.Position) < 0.33f)
+                        if (handlootprop.Position.DistanceTo(bagprop6.Position) < 0.33f)
                         {
                             // whichCashGrabAdd is copied from takebarInt in state 30. Any other
                             // value adds nothing but still plays the sounds.
@@ -120,7 +120,7 @@ namespace OnTheGoLooting
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_INCREASE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_COMPLETE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
 
-                            handcashpropasd2.IsVisible = false;
+                            handlootprop.IsVisible = false;
                             LeSecondInt = 10;
                         }
                         break;
@@ -133,7 +133,7 @@ namespace OnTheGoLooting
 
             #region Seventh Cash Grab
 
-            // Case 10 is entered from state 30 of cashgrab. It re-arms the take counter every tick
+            // Case 10 is entered from state 30 of stackgrab. It re-arms the take counter every tick
             // while the hand prop is away from the bag. Bringing the prop within 0.33 m lets the
             // block above add one stack value. Moving it away again re-arms the counter for the
             // next add.
@@ -146,7 +146,7 @@ namespace OnTheGoLooting
                         if (Function.Call<bool>(Hash.HAS_ANIM_EVENT_FIRED, GTA.Game.Player.Character, Function.Call<int>(Hash.GET_HASH_KEY, "CASH_APPEAR")))
                         {
                             Function.Call((Hash)0x7A2D8AD0A9EB9C3F, "HUD_FRONTEND_CUSTOM_SOUNDSET");
-                            Function.Call(Hash.SET_ENTITY_VISIBLE, handcashpropasd2, true, 0);
+                            Function.Call(Hash.SET_ENTITY_VISIBLE, handlootprop, true, 0);
                         }
 
                         if (Function.Call<bool>(Hash.HAS_ANIM_EVENT_FIRED, GTA.Game.Player.Character, Function.Call<int>(Hash.GET_HASH_KEY, "RELEASE_CASH_DESTROY")))
@@ -155,25 +155,25 @@ namespace OnTheGoLooting
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_COMPLETE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
 
 
-                            handcashpropasd2.IsVisible = false;
+                            handlootprop.IsVisible = false;
                         }
 
                         break;
                     case 10:
 
-                        if (handcashpropasd2.Position.DistanceTo(bagprop6.Position) < 0.33f)
+                        if (handlootprop.Position.DistanceTo(bagprop6.Position) < 0.33f)
                         {
                             LeSecondBool = false;
-                            handcashpropasd2.IsCollisionEnabled = false;
-                            handcashpropasd2.IsVisible = false;
+                            handlootprop.IsCollisionEnabled = false;
+                            handlootprop.IsVisible = false;
                         }
                         // Exactly 0.33 m matches neither test, so on that tick nothing changes.
-                        if (handcashpropasd2.Position.DistanceTo(bagprop6.Position) > 0.33f)
+                        if (handlootprop.Position.DistanceTo(bagprop6.Position) > 0.33f)
                         {
                             LeSecondBool = true;
                             LeSecondInt = 0;
-                            handcashpropasd2.IsCollisionEnabled = false;
-                            handcashpropasd2.IsVisible = false;
+                            handlootprop.IsCollisionEnabled = false;
+                            handlootprop.IsVisible = false;
                         }
                         break;
                 }
@@ -192,14 +192,14 @@ namespace OnTheGoLooting
                 switch (LeSecondInt4)
                 {
                     case 0:
-                        if (handcashpropasd2.Position.DistanceTo(bagprop6.Position) < 0.33f)
+                        if (handlootprop.Position.DistanceTo(bagprop6.Position) < 0.33f)
                         {
                             Name.MAIN.take += 376000;
 
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_INCREASE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_COMPLETE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
 
-                            handcashpropasd2.IsVisible = false;
+                            handlootprop.IsVisible = false;
                             LeSecondInt4 = 10;
                         }
                         break;
@@ -224,7 +224,7 @@ namespace OnTheGoLooting
                         if (Function.Call<bool>(Hash.HAS_ANIM_EVENT_FIRED, GTA.Game.Player.Character, Function.Call<int>(Hash.GET_HASH_KEY, "CASH_APPEAR")))
                         {
                             Function.Call((Hash)0x7A2D8AD0A9EB9C3F, "HUD_FRONTEND_CUSTOM_SOUNDSET");
-                            Function.Call(Hash.SET_ENTITY_VISIBLE, handcashpropasd2, true, 0);
+                            Function.Call(Hash.SET_ENTITY_VISIBLE, handlootprop, true, 0);
                         }
 
                         if (Function.Call<bool>(Hash.HAS_ANIM_EVENT_FIRED, GTA.Game.Player.Character, Function.Call<int>(Hash.GET_HASH_KEY, "RELEASE_CASH_DESTROY")))
@@ -232,24 +232,24 @@ namespace OnTheGoLooting
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_INCREASE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                             Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_COMPLETE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
 
-                            handcashpropasd2.IsVisible = false;
+                            handlootprop.IsVisible = false;
                         }
 
                         break;
                     case 10:
 
-                        if (handcashpropasd2.Position.DistanceTo(bagprop6.Position) < 0.33f)
+                        if (handlootprop.Position.DistanceTo(bagprop6.Position) < 0.33f)
                         {
                             LeSecondBool4 = false;
-                            handcashpropasd2.IsCollisionEnabled = false;
-                            handcashpropasd2.IsVisible = false;
+                            handlootprop.IsCollisionEnabled = false;
+                            handlootprop.IsVisible = false;
                         }
-                        if (handcashpropasd2.Position.DistanceTo(bagprop6.Position) > 0.33f)
+                        if (handlootprop.Position.DistanceTo(bagprop6.Position) > 0.33f)
                         {
                             LeSecondBool4 = true;
                             LeSecondInt4 = 0;
-                            handcashpropasd2.IsCollisionEnabled = false;
-                            handcashpropasd2.IsVisible = false;
+                            handlootprop.IsCollisionEnabled = false;
+                            handlootprop.IsVisible = false;
                         }
                         break;
                 }
@@ -265,7 +265,7 @@ namespace OnTheGoLooting
                 switch (indexint)
                 {
                     case 0:
-                        // The search radius is 1.5 m, but cashgrab only shows its prompt inside
+                        // The search radius is 1.5 m, but stackgrab only shows its prompt inside
                         // 0.9 m. A prop found here can still be ignored until the player steps
                         // closer.
                         Prop[] nearbyCash = World.GetNearbyProps(new Vector3(Game.Player.Character.Position.X, Game.Player.Character.Position.Y, Game.Player.Character.Position.Z), 1.5f, new Model("h4_prop_h4_cash_stack_01a"));
@@ -277,10 +277,10 @@ namespace OnTheGoLooting
                                 {
                                     cashprop = nearbyCash[i];
                                     string cash = "cash";
-                                    // cashgrab is called for every matching prop in range on every
+                                    // stackgrab is called for every matching prop in range on every
                                     // tick. Once a grab is running, only the stack it was started
                                     // on moves the shared state in gtgrabint5 on.
-                                    cashgrab(cashprop, cash, 0);
+                                    stackgrab(cashprop, cash, 0);
                                 }
                             }
                         }
@@ -295,7 +295,7 @@ namespace OnTheGoLooting
                                 {
                                     weedprop = nearbyWeed[i];
                                     string cash = "weed";
-                                    cashgrab(weedprop, cash, 1);
+                                    stackgrab(weedprop, cash, 1);
                                 }
                             }
                         }
@@ -308,7 +308,7 @@ namespace OnTheGoLooting
                                 {
                                     cokeprop = nearbyCoke[i];
                                     string cash = "cocaine";
-                                    cashgrab(cokeprop, cash, 2);
+                                    stackgrab(cokeprop, cash, 2);
                                 }
                             }
                         }
@@ -407,19 +407,19 @@ namespace OnTheGoLooting
         }
 
         /// <summary>
-        /// Advances the grab of prop gold by one step on each call. type is only used in the prompt
-        /// text. takebarInt picks which stack value is added to the take (0 cash, 1 weed, 2
-        /// cocaine). Later states read bagprop6, handcashpropasd2, avicci2 and extra, so these
+        /// Advances the grab of the stack prop by one step on each call. type is only used in the
+        /// prompt text. takebarInt picks which stack value is added to the take (0 cash, 1 weed, 2
+        /// cocaine). Later states read bagprop6, handlootprop, syncscene and syncscene2, so these
         /// fields must outlive a single call.
         /// </summary>
-        public unsafe void cashgrab(Prop gold, string type, int takebarInt)
+        public unsafe void stackgrab(Prop stack, string type, int takebarInt)
         {
 
             // This is the state machine for one grab. 0 waits for the prompt, 10 starts "enter",
             // 30 moves on to "grab", 31 controls the grab speed, 32 to 34 pause and resume it, 40
             // plays "exit", and 50 cleans up and returns to 0. gtgrabint5 is one field shared by
             // every prop, so only one grab can run at a time.
-            if (gtgrabint5 != 0 && gold.Handle != grabbedstack.Handle) return;
+            if (gtgrabint5 != 0 && stack.Handle != grabbedstack.Handle) return;
             switch (gtgrabint5)
             {
                 #region CASH
@@ -430,7 +430,7 @@ namespace OnTheGoLooting
                 case 0:
                     // The prompt shows only within 0.9 m. The anim dictionary is loaded first,
                     // blocking this tick until it is ready.
-                    if (Game.Player.Character.Position.DistanceTo(new Vector3(gold.Position.X, gold.Position.Y, gold.Position.Z)) < 0.9f)
+                    if (Game.Player.Character.Position.DistanceTo(new Vector3(stack.Position.X, stack.Position.Y, stack.Position.Z)) < 0.9f)
                     {
                         Function.Call(Hash.REQUEST_ANIM_DICT, "anim@scripted@heist@ig1_table_grab@cash@male@");
                         while (!Function.Call<bool>(Hash.HAS_ANIM_DICT_LOADED, "anim@scripted@heist@ig1_table_grab@cash@male@"))
@@ -442,7 +442,7 @@ namespace OnTheGoLooting
                         DisplayHelpTextThisFrame("Press ~INPUT_CONTEXT~ to take the " + type);
                         if (Game.IsControlJustPressed(GTA.Control.Context))
                         {
-                            grabbedstack = gold;
+                            grabbedstack = stack;
                             Function.Call(Hash.REQUEST_ANIM_DICT, "anim@scripted@heist@ig1_table_grab@cash@male@");
                             while (!Function.Call<bool>(Hash.HAS_ANIM_DICT_LOADED, "anim@scripted@heist@ig1_table_grab@cash@male@"))
                             {
@@ -455,15 +455,15 @@ namespace OnTheGoLooting
                             Vector3 animcamrot = Function.Call<Vector3>(Hash.GET_ANIM_INITIAL_OFFSET_POSITION,
                             "anim@scripted@heist@ig1_table_grab@cash@male@",
                             "enter",
-                            gold.Position.X, gold.Position.Y, gold.Position.Z,
-                            gold.Rotation.X, gold.Rotation.Y, gold.Rotation.Z, 0.0f, 2);
+                            stack.Position.X, stack.Position.Y, stack.Position.Z,
+                            stack.Rotation.X, stack.Rotation.Y, stack.Rotation.Z, 0.0f, 2);
                             Vector3 animcampos = Function.Call<Vector3>(Hash.GET_ANIM_INITIAL_OFFSET_ROTATION,
                             "anim@scripted@heist@ig1_table_grab@cash@male@",
                             "enter",
-                            gold.Position.X, gold.Position.Y, gold.Position.Z,
-                            gold.Rotation.X, gold.Rotation.Y, gold.Rotation.Z, 0.0f, 2);
+                            stack.Position.X, stack.Position.Y, stack.Position.Z,
+                            stack.Rotation.X, stack.Rotation.Y, stack.Rotation.Z, 0.0f, 2);
 
-                            // The pointer argument means cashgrab must stay unsafe. a is filled in
+                            // The pointer argument means stackgrab must stay unsafe. a is filled in
                             // by the first call and then passed to the following ones.
                             int a = 0;
                             Function.Call((Hash)0xE8854A4326B9E12B, &a);
@@ -486,14 +486,14 @@ namespace OnTheGoLooting
                             DelDuffel();
 
                             Function.Call(Hash.REQUEST_ANIM_DICT, "anim@scripted@heist@ig1_table_grab@cash@male@");
-                            Model bagmodel6 = new Model("h4_p_h4_m_bag_var22_arm_s");
+                            Model bagmodel = new Model("h4_p_h4_m_bag_var22_arm_s");
                             // Each model gets up to 10 s to load. If it is not valid or not in the
                             // CD image, its prop is not created.
-                            bagmodel6.Request(10000);
-                            if (bagmodel6.IsValid && bagmodel6.IsInCdImage)
+                            bagmodel.Request(10000);
+                            if (bagmodel.IsValid && bagmodel.IsInCdImage)
                             {
-                                while (!bagmodel6.IsLoaded) Script.Wait(50);
-                                bagprop6 = World.CreateProp(bagmodel6, GTA.Game.Player.Character.Position, false, false);
+                                while (!bagmodel.IsLoaded) Script.Wait(50);
+                                bagprop6 = World.CreateProp(bagmodel, GTA.Game.Player.Character.Position, false, false);
 
 
                                 bagprop6.IsCollisionEnabled = false;
@@ -501,41 +501,41 @@ namespace OnTheGoLooting
                             }
 
 
-                            Model weedmodel6 = new Model("hei_prop_heist_cash_pile");
-                            weedmodel6.Request(10000);
-                            if (weedmodel6.IsValid && weedmodel6.IsInCdImage)
+                            Model cashpilemodel = new Model("hei_prop_heist_cash_pile");
+                            cashpilemodel.Request(10000);
+                            if (cashpilemodel.IsValid && cashpilemodel.IsInCdImage)
                             {
-                                while (!weedmodel6.IsLoaded) Script.Wait(50);
+                                while (!cashpilemodel.IsLoaded) Script.Wait(50);
                                 // The hand pile is spawned hidden with no collision. It is
                                 // attached to the hand bone in state 30.
-                                handcashpropasd2 = World.CreateProp(weedmodel6, GTA.Game.Player.Character.Position, false, false);
+                                handlootprop = World.CreateProp(cashpilemodel, GTA.Game.Player.Character.Position, false, false);
 
 
-                                handcashpropasd2.IsCollisionEnabled = false;
-                                handcashpropasd2.IsVisible = false;
+                                handlootprop.IsCollisionEnabled = false;
+                                handlootprop.IsVisible = false;
                                 gtgrabint5 = 10;
                             }
                         }
 
                     }
                     break;
-                // This creates two scenes at the stack's position and rotation. avicci2 drives the
-                // player and the bag; extra is reserved for the stack.
+                // This creates two scenes at the stack's position and rotation. syncscene drives the
+                // player and the bag; syncscene2 is reserved for the stack.
                 case 10:
                     Function.Call(Hash.REQUEST_ANIM_DICT, "anim@scripted@heist@ig1_table_grab@cash@male@");
 
 
-                    avicci2 = Function.Call<int>(Hash.NETWORK_CREATE_SYNCHRONISED_SCENE,
-                        gold.Position.X, gold.Position.Y, gold.Position.Z,
-                        gold.Rotation.X, gold.Rotation.Y, gold.Rotation.Z,
+                    syncscene = Function.Call<int>(Hash.NETWORK_CREATE_SYNCHRONISED_SCENE,
+                        stack.Position.X, stack.Position.Y, stack.Position.Z,
+                        stack.Rotation.X, stack.Rotation.Y, stack.Rotation.Z,
                         2);
-                    extra = Function.Call<int>(Hash.NETWORK_CREATE_SYNCHRONISED_SCENE, gold.Position.X, gold.Position.Y, gold.Position.Z,
-                        gold.Rotation.X, gold.Rotation.Y, gold.Rotation.Z,
+                    syncscene2 = Function.Call<int>(Hash.NETWORK_CREATE_SYNCHRONISED_SCENE, stack.Position.X, stack.Position.Y, stack.Position.Z,
+                        stack.Rotation.X, stack.Rotation.Y, stack.Rotation.Z,
                         2);
 
-                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, avicci2, "anim@scripted@heist@ig1_table_grab@cash@male@", "enter", 4.000f, -15.000f, 3341, 16, 1148846080, 0);
+                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, syncscene, "anim@scripted@heist@ig1_table_grab@cash@male@", "enter", 4.000f, -15.000f, 3341, 16, 1148846080, 0);
                     Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "enter_bag", "anim@scripted@heist@ig1_table_grab@cash@male@", 1.000f, -1.000f, 0, 1148846080);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene, "enter_bag", "anim@scripted@heist@ig1_table_grab@cash@male@", 1.000f, -1.000f, 0, 1148846080);
                     Function.Call(Hash.REQUEST_SCRIPT_AUDIO_BANK, "DLC_HEI4/DLCHEI4_GENERIC_01", -1);
                     Function.Call(Hash.REQUEST_SCRIPT_AUDIO_BANK, "DLC_HEI4/DLCHEI4_GENERIC_01", false);
                     Function.Call(Hash.RELEASE_NAMED_SCRIPT_AUDIO_BANK, "DLC_HEI4/DLCHEI4_GENERIC_01", false);
@@ -551,37 +551,37 @@ namespace OnTheGoLooting
 
                     // When "enter" has nearly finished, the take block in OnTick is armed, the
                     // value type is recorded, and the grab clip starts at rate 0.5.
-                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci2) > 0.99f)
+                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene) > 0.99f)
                     {
 
                         TimerBar = true;
                         TimerBarInt = 10;
                         whichCashGrabAdd = takebarInt;
-                        handcashpropasd2.IsCollisionEnabled = false;
-                        handcashpropasd2.IsVisible = false;
+                        handlootprop.IsCollisionEnabled = false;
+                        handlootprop.IsVisible = false;
 
                         // Bone 60309 is used with zero offset and rotation, so the hand pile sits
                         // exactly at that bone.
-                        Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, handcashpropasd2, GTA.Game.Player.Character, Function.Call<int>(Hash.GET_PED_BONE_INDEX, GTA.Game.Player.Character, 60309), 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
+                        Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, handlootprop, GTA.Game.Player.Character, Function.Call<int>(Hash.GET_PED_BONE_INDEX, GTA.Game.Player.Character, 60309), 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
 
 
 
                         Function.Call(Hash.REQUEST_ANIM_DICT, "anim@scripted@heist@ig1_table_grab@cash@male@");
 
-                        avicci2 = Function.Call<int>(Hash.NETWORK_CREATE_SYNCHRONISED_SCENE,
-                            gold.Position.X, gold.Position.Y, gold.Position.Z,
-                            gold.Rotation.X, gold.Rotation.Y, gold.Rotation.Z,
+                        syncscene = Function.Call<int>(Hash.NETWORK_CREATE_SYNCHRONISED_SCENE,
+                            stack.Position.X, stack.Position.Y, stack.Position.Z,
+                            stack.Rotation.X, stack.Rotation.Y, stack.Rotation.Z,
                             2);
-                        extra = Function.Call<int>(Hash.NETWORK_CREATE_SYNCHRONISED_SCENE, gold.Position.X, gold.Position.Y, gold.Position.Z,
-                            gold.Rotation.X, gold.Rotation.Y, gold.Rotation.Z,
+                        syncscene2 = Function.Call<int>(Hash.NETWORK_CREATE_SYNCHRONISED_SCENE, stack.Position.X, stack.Position.Y, stack.Position.Z,
+                            stack.Rotation.X, stack.Rotation.Y, stack.Rotation.Z,
                             2);
 
 
 
-                        Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, avicci2, "anim@scripted@heist@ig1_table_grab@cash@male@", "grab", 4.000f, -15.000f, 3341, 16, 1148846080, 0);
+                        Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, syncscene, "anim@scripted@heist@ig1_table_grab@cash@male@", "grab", 4.000f, -15.000f, 3341, 16, 1148846080, 0);
                         Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "grab_bag", "anim@scripted@heist@ig1_table_grab@cash@male@", 1.000f, -1.000f, 0, 1148846080);
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, gold, extra, "grab_cash", "anim@scripted@heist@ig1_table_grab@cash@male@", 1.000f, -1.000f, 0, 1148846080);
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene, "grab_bag", "anim@scripted@heist@ig1_table_grab@cash@male@", 1.000f, -1.000f, 0, 1148846080);
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, stack, syncscene2, "grab_cash", "anim@scripted@heist@ig1_table_grab@cash@male@", 1.000f, -1.000f, 0, 1148846080);
                         Function.Call(Hash.RELEASE_NAMED_SCRIPT_AUDIO_BANK, "DLC_HEI4/DLCHEI4_GENERIC_01", false);
                         Function.Call(Hash.RELEASE_NAMED_SCRIPT_AUDIO_BANK, "DLC_HEIST3/HEIST_FINALE_STEAL_PAINTINGS", false);
                         cashspeed = 0.5f;
@@ -594,13 +594,13 @@ namespace OnTheGoLooting
                     Function.Call((Hash)0x79C0E43EB9B944E2, Function.Call<Hash>(Hash.GET_HASH_KEY, "CASINO_BLACKJACK_CAMERA"));
 
 
-                    setanimphaseagain = Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci2);
-                    setanimphaseagain2 = Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, extra);
-                    World.DrawMarker(MarkerType.VerticalCylinder, new Vector3(gold.Position.X, gold.Position.Y, gold.Position.Z), new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 0f), Color.FromArgb(0, 0, 225));
+                    setanimphaseagain = Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene);
+                    setanimphaseagain2 = Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene2);
+                    World.DrawMarker(MarkerType.VerticalCylinder, new Vector3(stack.Position.X, stack.Position.Y, stack.Position.Z), new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 0f), Color.FromArgb(0, 0, 225));
 
                     // Speed input is only read within 1 m of the stack. Further away the grab
                     // plays on at its last rate.
-                    if (Game.Player.Character.Position.DistanceTo(new Vector3(gold.Position.X, gold.Position.Y, gold.Position.Z)) < 1f)
+                    if (Game.Player.Character.Position.DistanceTo(new Vector3(stack.Position.X, stack.Position.Y, stack.Position.Z)) < 1f)
                     {
                         DisplayHelpTextThisFrame("Click ~INPUT_ATTACK~ To Grab Faster, Stop Clicking ~INPUT_ATTACK~ To Grab Slower ");
                         if (Game.IsControlJustPressed(GTA.Control.Attack))
@@ -613,16 +613,16 @@ namespace OnTheGoLooting
                             gametimer = Game.GameTime + 400;
 
                             cashspeed = cashspeed + 0.1f;
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, extra, cashspeed);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
                         }
                         if (!Game.IsControlPressed(GTA.Control.Attack))
                         {
                             if (Game.GameTime > gametimer)
                             {
                                 cashspeed = cashspeed - 0.1f;
-                                Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
-                                Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, extra, cashspeed);
+                                Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
+                                Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
                                 gametimer = Game.GameTime + 400;
                             }
                         }
@@ -631,72 +631,72 @@ namespace OnTheGoLooting
                         if (cashspeed > 1.2f)
                         {
                             cashspeed = 1.2f;
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, extra, cashspeed);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
                         }
                         if (cashspeed <= 0.5f)
                         {
                             cashspeed = 0.5f;
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, extra, cashspeed);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
                         }
                         // The grab pauses only when the speed is at the 0.5 floor and a frame
                         // lands within 0.0001 of one of these phases. A frame that steps over that
                         // window does not pause. The 0.0001 tolerance on cashspeed absorbs float
                         // drift after the +0.1 and -0.1 steps.
-                        if (Math.Abs(cashspeed - 0.5f) < 0.0001f && Math.Abs(Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci2) - 0.07581061f) < .0001f)
+                        if (Math.Abs(cashspeed - 0.5f) < 0.0001f && Math.Abs(Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene) - 0.07581061f) < .0001f)
                         {
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, 0.0f);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, extra, 0.0f);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, 0.0f);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, 0.0f);
                             gtgrabint5 = 32;
 
                         }
-                        if (Math.Abs(cashspeed - 0.5f) < 0.0001f && Math.Abs(Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci2) - 0.1886026f) < .0001f)
+                        if (Math.Abs(cashspeed - 0.5f) < 0.0001f && Math.Abs(Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene) - 0.1886026f) < .0001f)
                         {
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, 0.0f);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, extra, 0.0f);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, 0.0f);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, 0.0f);
                             gtgrabint5 = 32;
 
                         }
-                        if (Math.Abs(cashspeed - 0.5f) < 0.0001f && Math.Abs(Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci2) - 0.2877125f) < .0001f)
+                        if (Math.Abs(cashspeed - 0.5f) < 0.0001f && Math.Abs(Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene) - 0.2877125f) < .0001f)
                         {
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, 0.0f);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, extra, 0.0f);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, 0.0f);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, 0.0f);
                             gtgrabint5 = 32;
 
                         }
-                        if (Math.Abs(cashspeed - 0.5f) < 0.0001f && Math.Abs(Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci2) - 0.3761532f) < .0001f)
+                        if (Math.Abs(cashspeed - 0.5f) < 0.0001f && Math.Abs(Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene) - 0.3761532f) < .0001f)
                         {
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, 0.0f);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, extra, 0.0f);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, 0.0f);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, 0.0f);
                             gtgrabint5 = 32;
 
                         }
-                        if (Math.Abs(cashspeed - 0.5f) < 0.0001f && Math.Abs(Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci2) - 0.4456724f) < .0001f)
+                        if (Math.Abs(cashspeed - 0.5f) < 0.0001f && Math.Abs(Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene) - 0.4456724f) < .0001f)
                         {
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, 0.0f);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, extra, 0.0f);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, 0.0f);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, 0.0f);
                             gtgrabint5 = 32;
 
                         }
-                        if (Math.Abs(cashspeed - 0.5f) < 0.0001f && Math.Abs(Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci2) - 0.5407974f) < .0001f)
+                        if (Math.Abs(cashspeed - 0.5f) < 0.0001f && Math.Abs(Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene) - 0.5407974f) < .0001f)
                         {
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, 0.0f);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, extra, 0.0f);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, 0.0f);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, 0.0f);
                             gtgrabint5 = 32;
 
                         }
-                        if (Math.Abs(cashspeed - 0.5f) < 0.0001f && Math.Abs(Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci2) - 0.6629107f) < .0001f)
+                        if (Math.Abs(cashspeed - 0.5f) < 0.0001f && Math.Abs(Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene) - 0.6629107f) < .0001f)
                         {
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, 0.0f);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, extra, 0.0f);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, 0.0f);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, 0.0f);
                             gtgrabint5 = 32;
 
                         }
-                        if (Math.Abs(cashspeed - 0.5f) < 0.0001f && Math.Abs(Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci2) - 0.7866768f) < .0001f)
+                        if (Math.Abs(cashspeed - 0.5f) < 0.0001f && Math.Abs(Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene) - 0.7866768f) < .0001f)
                         {
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, 0.0f);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, extra, 0.0f);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, 0.0f);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, 0.0f);
                             gtgrabint5 = 32;
 
                         }
@@ -706,7 +706,7 @@ namespace OnTheGoLooting
 
                         // Near the end of the grab clip the machine moves to the exit wait,
                         // whatever the current speed.
-                        if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci2) > 0.99f)
+                        if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene) > 0.99f)
                         {
                             gtgrabint5 = 40;
                         }
@@ -718,14 +718,14 @@ namespace OnTheGoLooting
 
                     // The grab phase is stored here so state 34 can resume the new grab scene at
                     // the same point.
-                    setanimphaseagain = Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci2);
-                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, 0.0f);
+                    setanimphaseagain = Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene);
+                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, 0.0f);
                     Function.Call(Hash.REQUEST_ANIM_DICT, "anim@scripted@heist@ig1_table_grab@cash@male@");
 
 
                     idlescene = Function.Call<int>(Hash.NETWORK_CREATE_SYNCHRONISED_SCENE,
-                            gold.Position.X, gold.Position.Y, gold.Position.Z,
-                            gold.Rotation.X, gold.Rotation.Y, gold.Rotation.Z,
+                            stack.Position.X, stack.Position.Y, stack.Position.Z,
+                            stack.Rotation.X, stack.Rotation.Y, stack.Rotation.Z,
                             2);
                     Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, idlescene, "anim@scripted@heist@ig1_table_grab@cash@male@", "grab_idle", 4.000f, -15.000f, 3341, 16, 1148846080, 0);
                     Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
@@ -748,8 +748,8 @@ namespace OnTheGoLooting
                         // instantly paused again at the same checkpoint. The 800 ms delay
                         // postpones the first decay step.
                         cashspeed = 0.7f;
-                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
-                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, extra, cashspeed);
+                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
+                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
 
                         gametimer = Game.GameTime + 800;
                         gtgrabint5 = 34;
@@ -763,24 +763,24 @@ namespace OnTheGoLooting
 
                     // Fresh scenes are created for the resumed grab. Both are then set to the
                     // saved phase of the player scene so the player, bag and cash line up.
-                    avicci2 = Function.Call<int>(Hash.NETWORK_CREATE_SYNCHRONISED_SCENE,
-                        gold.Position.X, gold.Position.Y, gold.Position.Z,
-                        gold.Rotation.X, gold.Rotation.Y, gold.Rotation.Z,
+                    syncscene = Function.Call<int>(Hash.NETWORK_CREATE_SYNCHRONISED_SCENE,
+                        stack.Position.X, stack.Position.Y, stack.Position.Z,
+                        stack.Rotation.X, stack.Rotation.Y, stack.Rotation.Z,
                         2);
-                    extra = Function.Call<int>(Hash.NETWORK_CREATE_SYNCHRONISED_SCENE, gold.Position.X, gold.Position.Y, gold.Position.Z,
-                        gold.Rotation.X, gold.Rotation.Y, gold.Rotation.Z,
+                    syncscene2 = Function.Call<int>(Hash.NETWORK_CREATE_SYNCHRONISED_SCENE, stack.Position.X, stack.Position.Y, stack.Position.Z,
+                        stack.Rotation.X, stack.Rotation.Y, stack.Rotation.Z,
                         2);
 
-                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, avicci2, "anim@scripted@heist@ig1_table_grab@cash@male@", "grab", 4.000f, -15.000f, 3341, 16, 1148846080, 0);
+                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, syncscene, "anim@scripted@heist@ig1_table_grab@cash@male@", "grab", 4.000f, -15.000f, 3341, 16, 1148846080, 0);
                     Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "grab_bag", "anim@scripted@heist@ig1_table_grab@cash@male@", 1.000f, -1.000f, 0, 1148846080);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, gold, extra, "grab_cash", "anim@scripted@heist@ig1_table_grab@cash@male@", 1.000f, -1.000f, 0, 1148846080);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene, "grab_bag", "anim@scripted@heist@ig1_table_grab@cash@male@", 1.000f, -1.000f, 0, 1148846080);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, stack, syncscene2, "grab_cash", "anim@scripted@heist@ig1_table_grab@cash@male@", 1.000f, -1.000f, 0, 1148846080);
                     Function.Call(Hash.RELEASE_NAMED_SCRIPT_AUDIO_BANK, "DLC_HEI4/DLCHEI4_GENERIC_01", false);
                     Function.Call(Hash.RELEASE_NAMED_SCRIPT_AUDIO_BANK, "DLC_HEIST3/HEIST_FINALE_STEAL_PAINTINGS", false);
                     // The phase must be set after the tasks start, or it would apply to scenes
                     // with nothing playing yet.
-                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_PHASE, avicci2, setanimphaseagain);
-                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_PHASE, extra, setanimphaseagain);
+                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_PHASE, syncscene, setanimphaseagain);
+                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_PHASE, syncscene2, setanimphaseagain);
                     // Returning to 31 puts speed control and the checkpoint pauses back in effect.
                     gtgrabint5 = 31;
                     break;
@@ -792,11 +792,11 @@ namespace OnTheGoLooting
 
                     // This waits for 0.999 here, while 31 moved on at 0.99, so the last part of
                     // the grab clip finishes before the exit starts.
-                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci2) > 0.999f)
+                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene) > 0.999f)
                     {
 
-                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, 0.0f);
-                        gold.IsVisible = false;
+                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, 0.0f);
+                        stack.IsVisible = false;
 
                         // Clearing TimerBar stops the block in OnTick that re-arms the take
                         // counter, and clearing LeSecondBool disarms an add still pending, so
@@ -808,19 +808,19 @@ namespace OnTheGoLooting
                         Function.Call(Hash.REQUEST_ANIM_DICT, "anim@scripted@heist@ig1_table_grab@cash@male@");
 
 
-                        avicci2 = Function.Call<int>(Hash.NETWORK_CREATE_SYNCHRONISED_SCENE,
-                                gold.Position.X, gold.Position.Y, gold.Position.Z,
-                                gold.Rotation.X, gold.Rotation.Y, gold.Rotation.Z,
+                        syncscene = Function.Call<int>(Hash.NETWORK_CREATE_SYNCHRONISED_SCENE,
+                                stack.Position.X, stack.Position.Y, stack.Position.Z,
+                                stack.Rotation.X, stack.Rotation.Y, stack.Rotation.Z,
                                 2);
-                        extra = Function.Call<int>(Hash.NETWORK_CREATE_SYNCHRONISED_SCENE, gold.Position.X, gold.Position.Y, gold.Position.Z,
-                    gold.Rotation.X, gold.Rotation.Y, gold.Rotation.Z,
+                        syncscene2 = Function.Call<int>(Hash.NETWORK_CREATE_SYNCHRONISED_SCENE, stack.Position.X, stack.Position.Y, stack.Position.Z,
+                    stack.Rotation.X, stack.Rotation.Y, stack.Rotation.Z,
                     2);
 
-                        // The exit runs on extra rather than avicci2. State 50 waits on extra's
-                        // phase, so both must keep using the same handle.
-                        Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, extra, "anim@scripted@heist@ig1_table_grab@cash@male@", "exit", 4.000f, -15.000f, 3341, 16, 1148846080, 0);
+                        // The exit runs on syncscene2 rather than syncscene. State 50 waits on
+                        // syncscene2's phase, so both must keep using the same handle.
+                        Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, syncscene2, "anim@scripted@heist@ig1_table_grab@cash@male@", "exit", 4.000f, -15.000f, 3341, 16, 1148846080, 0);
                         Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, extra, "exit_bag", "anim@scripted@heist@ig1_table_grab@cash@male@", 1.000f, -1.000f, 0, 1148846080);
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "exit_bag", "anim@scripted@heist@ig1_table_grab@cash@male@", 1.000f, -1.000f, 0, 1148846080);
 
                         gtgrabint5 = 50;
                     }
@@ -828,7 +828,7 @@ namespace OnTheGoLooting
                 case 50:
 
                     // Cleanup happens only after the exit clip reaches 0.999.
-                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, extra) > 0.999f)
+                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene2) > 0.999f)
                     {
 
                         // AddDuffel restores the bag outfit piece removed by DelDuffel in state 0,
@@ -837,9 +837,9 @@ namespace OnTheGoLooting
                         bagprop6.Delete();
                         // Both counters go up once per finished grab.
                         AnimsFinishInt++;
-                        gold.Delete();
+                        stack.Delete();
                         cashspeed = 0.5f;
-                        handcashpropasd2.Delete();
+                        handlootprop.Delete();
                         GTA.Game.Player.Character.Task.ClearAll();
 
                         Function.Call((Hash)0x8EEDA153AD141BA4, player, false);

@@ -54,9 +54,9 @@ namespace OnTheGoLooting
                                 while (!cashpilemodel.IsLoaded)
                                     Script.Wait(50);
                                 // Hidden until a bundle is lifted; attached to the hand at 30.
-                                handcashpropasd2 = World.CreateProp(cashpilemodel, Game.Player.Character.Position, false, false);
-                                handcashpropasd2.IsPositionFrozen = false;
-                                handcashpropasd2.IsVisible = false;
+                                handlootprop = World.CreateProp(cashpilemodel, Game.Player.Character.Position, false, false);
+                                handlootprop.IsPositionFrozen = false;
+                                handlootprop.IsVisible = false;
                                 lootingcreator2c1 = 1;
                             }
                         }
@@ -94,12 +94,12 @@ namespace OnTheGoLooting
                     }
                     CamRotate();
                     CutsceneCam = World.RenderingCamera;
-                    // avicci carries the player and the bag, avicci2 the trolley.
-                    avicci = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
-                    avicci2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
-                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, avicci, "anim@heists@ornate_bank@grab_cash", "intro", 4f, -15f, 3341, 16, 1148846080, 0);
+                    // syncscene carries the player and the bag, syncscene2 the trolley.
+                    syncscene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
+                    syncscene2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
+                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, syncscene, "anim@heists@ornate_bank@grab_cash", "intro", 4f, -15f, 3341, 16, 1148846080, 0);
                     Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci, "bag_intro", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene, "bag_intro", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
                     lootingcreator2c1 = 30;
                     break;
                 case 30:
@@ -122,12 +122,12 @@ namespace OnTheGoLooting
                         Script.Wait(0);
                     }
                     CamRotate();
-                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci) > .99f && Game.Player.Character.Position.DistanceTo(new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z)) < 1.5)
+                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene) > .99f && Game.Player.Character.Position.DistanceTo(new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z)) < 1.5)
                     {
                         // Arms the bundle watcher: each RELEASE_CASH_DESTROY adds MoneyAmmountTrolly.
                         TimerBar = true;
                         TimerBarInt = 0;
-                        Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, handcashpropasd2, Game.Player.Character, Function.Call<int>(Hash.GET_PED_BONE_INDEX, Game.Player.Character, 60309), 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
+                        Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, handlootprop, Game.Player.Character, Function.Call<int>(Hash.GET_PED_BONE_INDEX, Game.Player.Character, 60309), 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
                         StartCashGrabScenes(trolly);
                         cashspeed = .3f;
                         lootingcreator2c1 = 31;
@@ -159,17 +159,17 @@ namespace OnTheGoLooting
                         {
                             cashspeed = .5f;
                         }
-                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci, cashspeed);
-                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
+                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
+                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
                         // A bundle released at the slowest speed pauses the grab; 34 resumes it here.
                         if (cashspeed == .5f && Function.Call<bool>(Hash.HAS_ANIM_EVENT_FIRED, Game.Player.Character, Function.Call<Hash>(Hash.GET_HASH_KEY, "RELEASE_CASH_DESTROY")))
                         {
-                            setanimagaincash1 = Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci, 0.0f);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, 0.0f);
+                            setanimagaincash1 = Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, 0.0f);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, 0.0f);
                             lootingcreator2c1 = 32;
                         }
-                        if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci) > .99f)
+                        if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene) > .99f)
                         {
                             lootingcreator2c1 = 40;
                         }
@@ -205,26 +205,26 @@ namespace OnTheGoLooting
                     break;
                 case 40:
                     CamRotate();
-                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci) > .999f)
+                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene) > .999f)
                     {
-                        handcashpropasd2.Delete();
+                        handlootprop.Delete();
                         Name.MAIN.take += Name.MAIN.MoneyAmmountTrolly;
                         Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_INCREASE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                         Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_COMPLETE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                         GameplayCamera.RelativeHeading = 0f;
                         GameplayCamera.RelativePitch = 0f;
                         Function.Call(Hash.RENDER_SCRIPT_CAMS, false, true, 2500, false, false, 0);
-                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, 1f);
-                        avicci = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
-                        Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, avicci, "anim@heists@ornate_bank@grab_cash", "exit", 4f, -15f, 3341, 16, 1148846080, 0);
+                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, 1f);
+                        syncscene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
+                        Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, syncscene, "anim@heists@ornate_bank@grab_cash", "exit", 4f, -15f, 3341, 16, 1148846080, 0);
                         Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci, "bag_exit", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene, "bag_exit", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
                         lootingcreator2c1 = 50;
                     }
                     break;
                 case 50:
                     CamRotate();
-                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci) > .99f)
+                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene) > .99f)
                     {
                         TimerBar = false;
                         if (CutsceneCam != null)
@@ -256,16 +256,16 @@ namespace OnTheGoLooting
         /// </summary>
         private void StartCashGrabScenes(Prop trolly)
         {
-            avicci = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
-            avicci2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
-            Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, avicci, "anim@heists@ornate_bank@grab_cash", "grab", 4f, -15f, 3341, 16, 1148846080, 0);
+            syncscene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
+            syncscene2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
+            Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, syncscene, "anim@heists@ornate_bank@grab_cash", "grab", 4f, -15f, 3341, 16, 1148846080, 0);
             Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
-            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci, "bag_grab", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
-            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, trolly, avicci2, "cart_cash_dissapear", "anim@heists@ornate_bank@grab_cash", 3.0f, 3.0f, 0, 1000.0f);
-            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_PHASE, avicci, setanimagaincash1);
-            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_PHASE, avicci2, setanimagaincash1);
-            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci, cashspeed);
-            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
+            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene, "bag_grab", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
+            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, trolly, syncscene2, "cart_cash_dissapear", "anim@heists@ornate_bank@grab_cash", 3.0f, 3.0f, 0, 1000.0f);
+            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_PHASE, syncscene, setanimagaincash1);
+            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_PHASE, syncscene2, setanimagaincash1);
+            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
+            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
         }
     }
 }

@@ -59,27 +59,27 @@ namespace OnTheGoLooting
                             DelDuffel();
                             Function.Call(Hash.REQUEST_ANIM_DICT, "anim@heists@ornate_bank@grab_cash");
 
-                            Model asd = new Model("hei_p_m_bag_var22_arm_s");
+                            Model bagmodel = new Model("hei_p_m_bag_var22_arm_s");
                             // The timeout only bounds Request. The wait loop below keeps the
                             // script paused until the model is loaded.
-                            asd.Request(250);
+                            bagmodel.Request(250);
                             // The state moves to 1 if either the bag or the pile is spawned.
-                            if (asd.IsValid && asd.IsInCdImage)
+                            if (bagmodel.IsValid && bagmodel.IsInCdImage)
                             {
-                                while (!asd.IsLoaded) Script.Wait(50);
-                                bagprop6 = World.CreateProp(asd, Game.Player.Character.Position, false, false);
+                                while (!bagmodel.IsLoaded) Script.Wait(50);
+                                bagprop6 = World.CreateProp(bagmodel, Game.Player.Character.Position, false, false);
                                 bagprop6.IsPositionFrozen = false;
                                 cocainetrolly = 1;
 
                             }
-                            Model asd2 = new Model("imp_prop_impexp_coke_pile");
-                            asd2.Request(25);
-                            if (asd2.IsValid && asd2.IsInCdImage)
+                            Model cokepilemodel = new Model("imp_prop_impexp_coke_pile");
+                            cokepilemodel.Request(25);
+                            if (cokepilemodel.IsValid && cokepilemodel.IsInCdImage)
                             {
-                                while (!asd2.IsLoaded) Script.Wait(50);
-                                handcashpropasd2 = World.CreateProp(asd2, Game.Player.Character.Position, false, false);
-                                handcashpropasd2.IsPositionFrozen = false;
-                                handcashpropasd2.IsVisible = false;
+                                while (!cokepilemodel.IsLoaded) Script.Wait(50);
+                                handlootprop = World.CreateProp(cokepilemodel, Game.Player.Character.Position, false, false);
+                                handlootprop.IsPositionFrozen = false;
+                                handlootprop.IsVisible = false;
                                 cocainetrolly = 1;
                             }
 
@@ -89,14 +89,14 @@ namespace OnTheGoLooting
                     };
                     break;
 				case 1:
-                    Model asd3 = new Model(trollyreplacetype);
+                    Model trollyreplacemodel = new Model(trollyreplacetype);
                     // If the model is not valid or not in the CD image, the state stays at 1 and
                     // the request repeats on every call.
-                    asd3.Request(10000);
-                    if (asd3.IsValid && asd3.IsInCdImage)
+                    trollyreplacemodel.Request(10000);
+                    if (trollyreplacemodel.IsValid && trollyreplacemodel.IsInCdImage)
                     {
-                        while (!asd3.IsLoaded) Script.Wait(50);
-                        trollyreplace3 = World.CreatePropNoOffset(asd3, new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z), false);
+                        while (!trollyreplacemodel.IsLoaded) Script.Wait(50);
+                        trollyreplace3 = World.CreatePropNoOffset(trollyreplacemodel, new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z), false);
                         // Only the heading is copied, so the replacement stands level even if the
                         // full cart is tilted.
                         trollyreplace3.Rotation = new Vector3(0, 0, trolly.Rotation.Z);
@@ -137,16 +137,16 @@ namespace OnTheGoLooting
 
                     // load and play the anim
                     Function.Call(Hash.REQUEST_ANIM_DICT, "anim@heists@ornate_bank@grab_cash");
-                    avicci2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
-                    avicci = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
-                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, avicci, "anim@heists@ornate_bank@grab_cash", "intro", 4f, -15f, 3341, 16, 1148846080, 0);
+                    syncscene2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
+                    syncscene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
+                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, syncscene, "anim@heists@ornate_bank@grab_cash", "intro", 4f, -15f, 3341, 16, 1148846080, 0);
                     Function.Call(Hash.NETWORK_START_SYNCHRONISED_SCENE, Game.Player.Character);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_intro", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_intro_female", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_intro_suit", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_intro_suit_female", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_inro_armour", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_inro_no_armour_female", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_intro", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_intro_female", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_intro_suit", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_intro_suit_female", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_inro_armour", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_inro_no_armour_female", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
 
 
                     Function.Call(Hash.NETWORK_START_SYNCHRONISED_SCENE, Game.Player.Character);
@@ -182,7 +182,7 @@ namespace OnTheGoLooting
                     CamRotate();
 
 
-					if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci) > 0.99f)
+					if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene) > 0.99f)
 					{
                         World.DrawMarker
                         (
@@ -199,27 +199,27 @@ namespace OnTheGoLooting
                             TimerBar3 = true;
                             // The hidden coke pile spawned in stage 10 is attached to a bone of
                             // the player ped here.
-                            Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, handcashpropasd2, Game.Player.Character, Function.Call<int>(Hash.GET_PED_BONE_INDEX, Game.Player.Character, 60309), 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
+                            Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, handlootprop, Game.Player.Character, Function.Call<int>(Hash.GET_PED_BONE_INDEX, Game.Player.Character, 60309), 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
                             Function.Call(Hash.REQUEST_ANIM_DICT, "anim@heists@ornate_bank@grab_cash");
 
-                            avicci2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
-                            avicci = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
+                            syncscene2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
+                            syncscene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
 
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci, cashspeed);
-                            Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, avicci2, "anim@heists@ornate_bank@grab_cash", "grab", 4.0f, -15.0f, 3341, 16, 1148846080, 0);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
+                            Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, syncscene2, "anim@heists@ornate_bank@grab_cash", "grab", 4.0f, -15.0f, 3341, 16, 1148846080, 0);
                             Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, Game.Player.Character, "anim@heists@ornate_bank@grab_cash", "grab", 2.0f);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, trolly, avicci, "cart_cash_dissapear", "anim@heists@ornate_bank@grab_cash", 2.0f);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, trolly, syncscene, "cart_cash_dissapear", "anim@heists@ornate_bank@grab_cash", 2.0f);
                             Function.Call(Hash.NETWORK_START_SYNCHRONISED_SCENE, Game.Player.Character);
 
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci, cashspeed);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_grab", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_grab_female", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_grab_suit", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_grab_suit_female", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_grab", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_grab_female", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_grab_suit", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_grab_suit_female", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
 
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, trolly, avicci, "cart_cash_dissapear", "anim@heists@ornate_bank@grab_cash", 3d, 3d, 0, 1000f);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, trolly, syncscene, "cart_cash_dissapear", "anim@heists@ornate_bank@grab_cash", 3d, 3d, 0, 1000f);
 
 
 
@@ -258,11 +258,11 @@ namespace OnTheGoLooting
                                 // ms. Starting from 0.5, nine clicks reach the 1.4 cap.
                                 gametimer = Game.GameTime + 800;
                                 cashspeed += 0.1f;
-                                // avicci2 carries the player and bag and avicci carries the cart.
+                                // syncscene2 carries the player and bag and syncscene carries the cart.
                                 // Each speed change goes to both, so the cart empties at the
                                 // player's pace.
-                                Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
-                                Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci, cashspeed);
+                                Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
+                                Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
                             }
                             if (!(Game.IsControlPressed(GTA.Control.Attack)))
                             {
@@ -272,22 +272,22 @@ namespace OnTheGoLooting
                                 if (Game.GameTime > gametimer)
                                 {
                                     cashspeed += -0.1f;
-                                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
-                                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci, cashspeed);
+                                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
+                                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
                                     gametimer = Game.GameTime + 400;
                                 }
                             }
                             if (cashspeed > 1.4f)
                             {
                                 cashspeed = 1.4f;
-                                Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
-                                Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci, cashspeed);
+                                Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
+                                Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
                             }
                             if (cashspeed <= 0.5f)
                             {
                                 cashspeed = 0.5f;
-                                Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
-                                Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci, cashspeed);
+                                Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
+                                Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
                             }
                             // The exact equality holds because the floor clamp above assigns the
                             // literal 0.5f. A pause only happens once the rate has fallen all the
@@ -297,15 +297,15 @@ namespace OnTheGoLooting
                             {
                              // The phase saved here is restored in stage 34, so grabbing resumes
                              // where it stopped rather than from the beginning.
-                             setanimagaindiamond1 = Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci2);
-                             Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, 0f);
-                             Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci, 0f);
+                             setanimagaindiamond1 = Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene2);
+                             Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, 0f);
+                             Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, 0f);
                              
                                
                                 cocainetrolly = 32;
                             }
 
-                            if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci2) > 0.99f)
+                            if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene2) > 0.99f)
 							{
                                 cocainetrolly = 40;
 
@@ -341,8 +341,8 @@ namespace OnTheGoLooting
                     if (Game.IsControlJustPressed(GTA.Control.Attack))
                     {
                         cashspeed = 0.5f;
-                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
-                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci, cashspeed);
+                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
+                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
                         // Freezes the idle scene before stage 34 replaces it with the grab scenes.
                         Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, idle, 0f);
                         // This gives the same 800 ms grace as a click, so the rate does not start
@@ -355,25 +355,25 @@ namespace OnTheGoLooting
                 case 34:
                     CamRotate();
                     Function.Call(Hash.REQUEST_ANIM_DICT, "anim@heists@ornate_bank@grab_cash");
-                    avicci2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
-                    avicci = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
-                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, avicci2, "anim@heists@ornate_bank@grab_cash", "grab", 4.0f, -15.0f, 3341, 16, 1148846080, 0);
+                    syncscene2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
+                    syncscene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
+                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, syncscene2, "anim@heists@ornate_bank@grab_cash", "grab", 4.0f, -15.0f, 3341, 16, 1148846080, 0);
                     Function.Call(Hash.NETWORK_START_SYNCHRONISED_SCENE, Game.Player.Character);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_grab", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, trolly, avicci, "cart_cash_dissapear", "anim@heists@ornate_bank@grab_cash", 3d, 3d, 0, 1000f);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_grab", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, trolly, syncscene, "cart_cash_dissapear", "anim@heists@ornate_bank@grab_cash", 3d, 3d, 0, 1000f);
                     // The saved phase is set on both scenes before their rate, so cart and player
                     // restart at the same point.
-                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_PHASE, avicci2, setanimagaindiamond1);
-                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_PHASE, avicci, setanimagaindiamond1);
-                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
-                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci, cashspeed);
+                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_PHASE, syncscene2, setanimagaindiamond1);
+                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_PHASE, syncscene, setanimagaindiamond1);
+                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
+                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
                     cocainetrolly = 31;
                 break;
                 case 40:
                     CamRotate();
                     // This uses a tighter 0.999 threshold than the 0.99 that moved the stage here,
                     // so the haul is added only once the grab has fully run.
-                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci2) > 0.999f)
+                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene2) > 0.999f)
 					{
                         Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_INCREASE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                         Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_COMPLETE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
@@ -384,22 +384,22 @@ namespace OnTheGoLooting
                         // behind the player before the 2500 ms blend back from the script camera.
                         GameplayCamera.RelativeHeading = Game.Player.Character.Heading - Game.Player.Character.Heading;
                         GameplayCamera.RelativePitch = 0;
-                        handcashpropasd2.Delete();
+                        handlootprop.Delete();
                         Function.Call(Hash.RENDER_SCRIPT_CAMS, false, true, 2500, false, false, 0);
-                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci, 0f);
-                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, 1f);
+                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, 0f);
+                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, 1f);
 
                         Function.Call(Hash.REQUEST_ANIM_DICT, "anim@heists@ornate_bank@grab_cash");
-                        avicci2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
-                        avicci = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
-                        Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, avicci2, "anim@heists@ornate_bank@grab_cash", "exit", 4.0f, -15.0f, 3341, 16, 1148846080, 0);
+                        syncscene2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
+                        syncscene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
+                        Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, syncscene2, "anim@heists@ornate_bank@grab_cash", "exit", 4.0f, -15.0f, 3341, 16, 1148846080, 0);
                         Function.Call(Hash.NETWORK_START_SYNCHRONISED_SCENE, Game.Player.Character);
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_exit", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_exit_female", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_exit_no_armour", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_exit_no_armour_female", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_exit_suit", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_exit_suit_female", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_exit", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_exit_female", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_exit_no_armour", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_exit_no_armour_female", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_exit_suit", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_exit_suit_female", "anim@heists@ornate_bank@grab_cash", 1f, -1f, 0, 1148846080);
 
                         cocainetrolly = 50;
 
@@ -407,7 +407,7 @@ namespace OnTheGoLooting
 					break;
                 case 50:
                     CamRotate();
-                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci2) > 0.99f)
+                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene2) > 0.99f)
                     {
                         TimerBar3 = false;
                         if (CutsceneCam != null)
@@ -429,7 +429,7 @@ namespace OnTheGoLooting
                         bagprop6.Delete();
                         AddDuffel();
                         cashspeed = 0.5f;
-                        handcashpropasd2.Delete();
+                        handlootprop.Delete();
                         Game.Player.Character.Task.ClearAll();
                         Function.Call(Hash.TASK_SET_BLOCKING_OF_NON_TEMPORARY_EVENTS, player, false);
                         Name.MAIN.animsfinishedcheck++;

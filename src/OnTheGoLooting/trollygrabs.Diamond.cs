@@ -53,26 +53,26 @@ namespace OnTheGoLooting
                             // is restored by AddDuffel in case 50.
                             DelDuffel();
                             Function.Call(Hash.REQUEST_ANIM_DICT, "anim@heists@ornate_bank@grab_cash");
-                            var cashbaggrabmodel1 = new Model("hei_p_m_bag_var22_arm_s");
-                            cashbaggrabmodel1.Request(250);
-                            if (cashbaggrabmodel1.IsValid && cashbaggrabmodel1.IsInCdImage)
+                            var bagmodel = new Model("hei_p_m_bag_var22_arm_s");
+                            bagmodel.Request(250);
+                            if (bagmodel.IsValid && bagmodel.IsInCdImage)
                             {
-                                while (!cashbaggrabmodel1.IsLoaded) Script.Wait(50);
-                                bagprop6 = World.CreateProp(cashbaggrabmodel1, Game.Player.Character.Position, false, false);
+                                while (!bagmodel.IsLoaded) Script.Wait(50);
+                                bagprop6 = World.CreateProp(bagmodel, Game.Player.Character.Position, false, false);
                                 bagprop6.IsPositionFrozen = false;
                                 // The state leaves 10 only if at least one of the two models is
                                 // valid and loads. Otherwise the prompt shows again next tick.
                                 lootingcreator3d1 = 1;
                             }
 
-                            var handcashgrabmodel1diamond = new Model("ch_prop_vault_dimaondbox_01a");
-                            handcashgrabmodel1diamond.Request(25);
-                            if (handcashgrabmodel1diamond.IsValid && handcashgrabmodel1diamond.IsInCdImage)
+                            var diamondboxmodel = new Model("ch_prop_vault_dimaondbox_01a");
+                            diamondboxmodel.Request(25);
+                            if (diamondboxmodel.IsValid && diamondboxmodel.IsInCdImage)
                             {
-                                while (!handcashgrabmodel1diamond.IsLoaded) Script.Wait(50);
-                                handcashpropasd2 = World.CreateProp(handcashgrabmodel1diamond, Game.Player.Character.Position, false, false);
-                                handcashpropasd2.IsPositionFrozen = false;
-                                handcashpropasd2.IsVisible = false;
+                                while (!diamondboxmodel.IsLoaded) Script.Wait(50);
+                                handlootprop = World.CreateProp(diamondboxmodel, Game.Player.Character.Position, false, false);
+                                handlootprop.IsPositionFrozen = false;
+                                handlootprop.IsVisible = false;
                                 lootingcreator3d1 = 1;
                             }
 
@@ -82,12 +82,12 @@ namespace OnTheGoLooting
 
                     //Creates a trolly with the scene added
                 case 1:
-                    var trollyreplacemodelASD = new Model(trollyreplacetype);
-                    trollyreplacemodelASD.Request(10000);
-                    if (trollyreplacemodelASD.IsValid && trollyreplacemodelASD.IsInCdImage)
+                    var trollyreplacemodel = new Model(trollyreplacetype);
+                    trollyreplacemodel.Request(10000);
+                    if (trollyreplacemodel.IsValid && trollyreplacemodel.IsInCdImage)
                     {
-                        while (!trollyreplacemodelASD.IsLoaded) Script.Wait(50);
-                        trollyreplace3 = World.CreatePropNoOffset(trollyreplacemodelASD, new Vector3((float)trolly.Position.X, (float)trolly.Position.Y, (float)trolly.Position.Z), false);
+                        while (!trollyreplacemodel.IsLoaded) Script.Wait(50);
+                        trollyreplace3 = World.CreatePropNoOffset(trollyreplacemodel, new Vector3((float)trolly.Position.X, (float)trolly.Position.Y, (float)trolly.Position.Z), false);
                         trollyreplace3.Rotation = new Vector3(0, 0, trolly.Rotation.Z);
                         trollyreplace3.IsPositionFrozen = true;
                         // Kept hidden and frozen until the original trolly is deleted in case 50.
@@ -131,20 +131,20 @@ namespace OnTheGoLooting
                     CutsceneCam = World.RenderingCamera;
 
                     Function.Call(Hash.REQUEST_ANIM_DICT, "anim@heists@ornate_bank@grab_cash");
-                    // Two scenes are anchored on the trolly. avicci drives the player's intro and
-                    // avicci2 drives the bag clips.
-                    avicci2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
-                    avicci = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
-                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, avicci, "anim@heists@ornate_bank@grab_cash", "intro", 4.0f, -15.0f, 3341, 16, 1148846080, 0);
+                    // Two scenes are anchored on the trolly. syncscene drives the player's intro and
+                    // syncscene2 drives the bag clips.
+                    syncscene2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
+                    syncscene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
+                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, syncscene, "anim@heists@ornate_bank@grab_cash", "intro", 4.0f, -15.0f, 3341, 16, 1148846080, 0);
                     Function.Call((Hash)0x40FDEDB72F8293B2, (InputArgument)Game.Player.Character);
 
                     // Several bag clip variants are issued on the same bag and scene in a row.
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_intro", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_intro_female", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_intro_suit", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_intro_suit_female", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_inro_armour", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_inro_no_armour_female", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_intro", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_intro_female", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_intro_suit", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_intro_suit_female", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_inro_armour", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_inro_no_armour_female", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
 
                     Function.Call((Hash)0x40FDEDB72F8293B2, (InputArgument)Game.Player.Character);
 
@@ -181,7 +181,7 @@ namespace OnTheGoLooting
                     CamRotate();
 
                     //Once the above finishes (anim played the whole way) move below to spawn bag and cash when inside the trolly and proper prompt
-                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci) > 0.99f)
+                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene) > 0.99f)
                     {
                         World.DrawMarker(MarkerType.VerticalCylinder, new GTA.Math.Vector3((float)trolly.Position.X, (float)trolly.Position.Y, (float)trolly.Position.Z), new GTA.Math.Vector3((float)0, (float)0, (float)0), new GTA.Math.Vector3((float)0f, (float)0f, (float)0f), new GTA.Math.Vector3((float)0f, (float)0f, (float)0f), System.Drawing.Color.FromArgb(0, 0, 225));
                         if (Game.Player.Character.Position.DistanceTo(new Vector3((float)trolly.Position.X, (float)trolly.Position.Y, (float)trolly.Position.Z)) < 1.500f)
@@ -190,28 +190,28 @@ namespace OnTheGoLooting
 
                             // The diamond box, still invisible from case 10, is attached to the
                             // player's hand bone for the grab.
-                            Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, (InputArgument)handcashpropasd2, (InputArgument)Game.Player.Character, (InputArgument)Function.Call<int>(Hash.GET_PED_BONE_INDEX, (InputArgument)Game.Player.Character, (InputArgument)60309), 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
+                            Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, (InputArgument)handlootprop, (InputArgument)Game.Player.Character, (InputArgument)Function.Call<int>(Hash.GET_PED_BONE_INDEX, (InputArgument)Game.Player.Character, (InputArgument)60309), 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
                             Function.Call(Hash.REQUEST_ANIM_DICT, "anim@heists@ornate_bank@grab_cash");
-                            avicci2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
-                            avicci = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci, cashspeed);
-                            Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, avicci2, "anim@heists@ornate_bank@grab_cash", "grab", 4.0f, -15.0f, 3341, 16, 1148846080, 0);
+                            syncscene2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
+                            syncscene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
+                            Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, syncscene2, "anim@heists@ornate_bank@grab_cash", "grab", 4.0f, -15.0f, 3341, 16, 1148846080, 0);
                             Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, Game.Player.Character, "anim@heists@ornate_bank@grab_cash", "grab", 2.0f);
 
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, trolly, avicci, "cart_cash_dissapear", "anim@heists@ornate_bank@grab_cash", 2.0f);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, trolly, syncscene, "cart_cash_dissapear", "anim@heists@ornate_bank@grab_cash", 2.0f);
 
                             Function.Call((Hash)0x40FDEDB72F8293B2, (InputArgument)Game.Player.Character);
 
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci, cashspeed);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
 
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_grab", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_grab_female", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_grab_suit", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_grab_suit_female", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_grab", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_grab_female", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_grab_suit", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_grab_suit_female", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
 
-                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, trolly, avicci, "cart_cash_dissapear", "anim@heists@ornate_bank@grab_cash", 3.0, 3.0, 0, 1000.0f);
+                            Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, trolly, syncscene, "cart_cash_dissapear", "anim@heists@ornate_bank@grab_cash", 3.0, 3.0, 0, 1000.0f);
 
                             // This 0.3 is never applied as a rate. On the first tick of case 31
                             // the floor clamp lifts it to 0.5, and so does a single click (0.3 +
@@ -238,8 +238,8 @@ namespace OnTheGoLooting
                             gametimer = Game.GameTime + 800;
 
                             cashspeed += 0.1f;
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci, cashspeed);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
 
                         }
 
@@ -252,8 +252,8 @@ namespace OnTheGoLooting
                             {
                                 cashspeed -= 0.1f;
 
-                                Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
-                                Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci, cashspeed);
+                                Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
+                                Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
                                 gametimer = Game.GameTime + 400;
                             }
                         }
@@ -262,32 +262,32 @@ namespace OnTheGoLooting
                         if (cashspeed > 1.4f)
                         {
                             cashspeed = 1.4f;
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci, cashspeed);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
                         }
                         if (cashspeed <= 0.5f)
                         {
                             cashspeed = 0.5f;
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci, cashspeed);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
                         }
 
                         // The equality test holds because the clamp above assigns exactly 0.5f.
                         // The grab only pauses when the speed has sunk to its floor and the grab
-                        // clip fires RELEASE_CASH_DESTROY. The phase of avicci2 is saved so case
+                        // clip fires RELEASE_CASH_DESTROY. The phase of syncscene2 is saved so case
                         // 34 can resume from the same point.
                         if (cashspeed == 0.5f && Function.Call<bool>(Hash.HAS_ANIM_EVENT_FIRED, (InputArgument)Game.Player.Character, (InputArgument)Function.Call<Hash>(Hash.GET_HASH_KEY, "RELEASE_CASH_DESTROY")))
                         {
-                            setanimagaindiamond1 = Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci2);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, 0f);
-                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci, 0f);
+                            setanimagaindiamond1 = Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene2);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, 0f);
+                            Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, 0f);
                             lootingcreator3d1 = 32;
                         }
 
-                        // avicci2 carries the player and bag and avicci carries the trolly. Both
-                        // get the same rate, so only avicci2's phase is checked for the end of the
+                        // syncscene2 carries the player and bag and syncscene carries the trolly. Both
+                        // get the same rate, so only syncscene2's phase is checked for the end of the
                         // grab.
-                        if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci2) > 0.99f)
+                        if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene2) > 0.99f)
                         {
                             lootingcreator3d1 = 40;
                         }
@@ -320,8 +320,8 @@ namespace OnTheGoLooting
                     if (Game.IsControlJustPressed(GTA.Control.Attack))
                     {
                         cashspeed = 0.5f;
-                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
-                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci, cashspeed);
+                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
+                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
                         Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, idle, 0f);
                         // Resets the decay timer so the speed holds at 0.5 for 800 ms after
                         // resuming.
@@ -334,20 +334,20 @@ namespace OnTheGoLooting
                     CamRotate();
 
                     Function.Call(Hash.REQUEST_ANIM_DICT, "anim@heists@ornate_bank@grab_cash");
-                    avicci2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
-                    avicci = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
-                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, avicci2, "anim@heists@ornate_bank@grab_cash", "grab", 4.0f, -15.0f, 3341, 16, 1148846080, 0);
+                    syncscene2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
+                    syncscene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
+                    Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, syncscene2, "anim@heists@ornate_bank@grab_cash", "grab", 4.0f, -15.0f, 3341, 16, 1148846080, 0);
                     Function.Call((Hash)0x40FDEDB72F8293B2, (InputArgument)Game.Player.Character);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_grab", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
-                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, trolly, avicci, "cart_cash_dissapear", "anim@heists@ornate_bank@grab_cash", 3.0, 3.0, 0, 1000.0f);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_grab", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
+                    Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, trolly, syncscene, "cart_cash_dissapear", "anim@heists@ornate_bank@grab_cash", 3.0, 3.0, 0, 1000.0f);
 
                     // Both new scenes start from the phase saved in case 32. This puts the player,
                     // bag and trolly back at the same point instead of restarting the grab.
-                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_PHASE, avicci2, setanimagaindiamond1);
-                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_PHASE, avicci, setanimagaindiamond1);
+                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_PHASE, syncscene2, setanimagaindiamond1);
+                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_PHASE, syncscene, setanimagaindiamond1);
 
-                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, cashspeed);
-                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci, cashspeed);
+                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
+                    Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
 
                     lootingcreator3d1 = 31;
                     break;
@@ -357,7 +357,7 @@ namespace OnTheGoLooting
                     CamRotate();
                     // The 0.999 threshold means the payout runs once, because the state moves to
                     // 50 in the same block.
-                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci2) > 0.999f)
+                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene2) > 0.999f)
                     {
                         Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_INCREASE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                         Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_COMPLETE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
@@ -369,29 +369,29 @@ namespace OnTheGoLooting
                         GameplayCamera.RelativeHeading = Game.Player.Character.Heading - Game.Player.Character.Heading;
                         GameplayCamera.RelativePitch = 0;
 
-                        handcashpropasd2.Delete();
+                        handlootprop.Delete();
 
 
                         // Blends back from the script camera over 2500 ms while the exit clip
                         // starts.
                         Function.Call(Hash.RENDER_SCRIPT_CAMS, (InputArgument)false, (InputArgument)true, (InputArgument)2500, (InputArgument)false, (InputArgument)false, (InputArgument)0);
-                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci, 0.0f);
-                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, avicci2, 1.0f);
+                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, 0.0f);
+                        Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, 1.0f);
 
                         Function.Call(Hash.REQUEST_ANIM_DICT, "anim@heists@ornate_bank@grab_cash");
-                        // New scenes for the exit clip. The player and bag move on avicci2, whose
+                        // New scenes for the exit clip. The player and bag move on syncscene2, whose
                         // phase case 50 watches.
-                        avicci2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
-                        avicci = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
-                        Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, avicci2, "anim@heists@ornate_bank@grab_cash", "exit", 4.0f, -15.0f, 3341, 16, 1148846080, 0);
+                        syncscene2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
+                        syncscene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
+                        Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, syncscene2, "anim@heists@ornate_bank@grab_cash", "exit", 4.0f, -15.0f, 3341, 16, 1148846080, 0);
                         Function.Call((Hash)0x40FDEDB72F8293B2, (InputArgument)Game.Player.Character);
 
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_exit", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_exit_female", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_exit_no_armour", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_exit_no_armour_female", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_exit_suit", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
-                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, avicci2, "bag_exit_suit_female", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_exit", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_exit_female", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_exit_no_armour", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_exit_no_armour_female", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_exit_suit", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
+                        Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_exit_suit_female", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
 
                         lootingcreator3d1 = 50;
                     }
@@ -399,7 +399,7 @@ namespace OnTheGoLooting
 
                 case 50:
                     CamRotate();
-                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, avicci2) > 0.99f)
+                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene2) > 0.99f)
                     {
                         TimerBar3 = false;
 
@@ -424,7 +424,7 @@ namespace OnTheGoLooting
 
                         // Resets the speed so the next trolly starts at the 0.5 floor.
                         cashspeed = 0.5f;
-                        handcashpropasd2.Delete();
+                        handlootprop.Delete();
 
                         Game.Player.Character.Task.ClearAll();
                         Function.Call((Hash)0x8EEDA153AD141BA4, player, false);

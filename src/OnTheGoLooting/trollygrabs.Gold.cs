@@ -51,29 +51,29 @@ namespace OnTheGoLooting
                                 Script.Wait(1500);
                                 DelDuffel();
                                 Function.Call(Hash.REQUEST_ANIM_DICT, "anim@heists@ornate_bank@grab_cash");
-                                var bag6model = new Model(("hei_p_m_bag_var22_arm_s"));
-                                bag6model.Request(250);
-                                if (bag6model.IsValid && bag6model.IsInCdImage)
+                                var bagmodel = new Model(("hei_p_m_bag_var22_arm_s"));
+                                bagmodel.Request(250);
+                                if (bagmodel.IsValid && bagmodel.IsInCdImage)
                                 {
-                                    while (!bag6model.IsLoaded)
+                                    while (!bagmodel.IsLoaded)
                                         Script.Wait(50);
-                                    bagprop6 = World.CreateProp(bag6model, Game.Player.Character.Position, false, false);
+                                    bagprop6 = World.CreateProp(bagmodel, Game.Player.Character.Position, false, false);
                                     bagprop6.IsPositionFrozen = false;
                                     // The state moves to 1 once either prop is created. If neither
                                     // model is valid, it stays at 10 and the prompt comes back.
                                     lootingcreatorg1 = 1;
                                 }
-                                var prophashasdbar = new Model("ch_prop_gold_bar_01a");
-                                prophashasdbar.Request(25);
-                                if (prophashasdbar.IsValid && prophashasdbar.IsInCdImage)
+                                var goldbarmodel = new Model("ch_prop_gold_bar_01a");
+                                goldbarmodel.Request(25);
+                                if (goldbarmodel.IsValid && goldbarmodel.IsInCdImage)
                                 {
-                                    while (!prophashasdbar.IsLoaded)
+                                    while (!goldbarmodel.IsLoaded)
                                         Script.Wait(50);
-                                    handcashpropasd2 = World.CreateProp(prophashasdbar, Game.Player.Character.Position, false, false);
-                                    handcashpropasd2.IsPositionFrozen = false;
+                                    handlootprop = World.CreateProp(goldbarmodel, Game.Player.Character.Position, false, false);
+                                    handlootprop.IsPositionFrozen = false;
                                     // Stays hidden until it is attached to a ped bone when the
                                     // grab starts. Case 40 deletes it when the take is counted.
-                                    handcashpropasd2.IsVisible = false;
+                                    handlootprop.IsVisible = false;
                                     lootingcreatorg1 = 1;
                                 }
                             }
@@ -163,7 +163,7 @@ namespace OnTheGoLooting
                         if (Game.Player.Character.Position.DistanceTo(new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z)) < 1.5)
                         {
                             TimerBar2 = true;
-                            Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, handcashpropasd2, Game.Player.Character, Function.Call<int>(Hash.GET_PED_BONE_INDEX, Game.Player.Character, 60309), 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
+                            Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, handlootprop, Game.Player.Character, Function.Call<int>(Hash.GET_PED_BONE_INDEX, Game.Player.Character, 60309), 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
                             Function.Call(Hash.REQUEST_ANIM_DICT, "anim@heists@ornate_bank@grab_cash");
                             goldanimscene11 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
                             goldanimscene12 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
@@ -303,7 +303,7 @@ namespace OnTheGoLooting
                     CamRotate();
                     if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, goldanimscene11) > .999f)
                     {
-                        handcashpropasd2.Delete();
+                        handlootprop.Delete();
                         // Adds 75600 to the take once per trolley, because the state leaves 40 in
                         // the same step.
                         Name.MAIN.take += 75600;
@@ -351,7 +351,7 @@ namespace OnTheGoLooting
                         cashspeed = .7f;
                         bagprop6.Delete();
                         AddDuffel();
-                        handcashpropasd2.Delete();
+                        handlootprop.Delete();
                         Game.Player.Character.Task.ClearAll();
                         // Undoes the call made with true when the grab began.
                         Function.Call((Hash)0x8EEDA153AD141BA4, player, false);

@@ -19,8 +19,8 @@ namespace OnTheGoLooting
         Camera cam22;
         Camera CutsceneCam;
 
-        private int avicci2;
-        private int avicci;
+        private int syncscene2;
+        private int syncscene;
         /// <summary>
         /// The trolley whose prompt was taken; only it advances a running grab.
         /// </summary>
@@ -59,7 +59,7 @@ namespace OnTheGoLooting
         public static Prop trollyreplace2;
         public static Prop trollyreplace3;
         private Prop bagprop6;
-        private Prop handcashpropasd2;
+        private Prop handlootprop;
 
         private float setanimagain2gold1 = 0f;
         private float setanimagaingold1 = 0f;
@@ -111,7 +111,7 @@ namespace OnTheGoLooting
         int cocainetrolly = 10;
 
         /// <summary>
-        /// Props added here are deleted in Class1_Aborted.
+        /// Props added here are deleted in OnAborted.
         /// </summary>
         private List<Prop> trollyreplacelist = new List<Prop>();
         public trollygrabs()
@@ -120,7 +120,7 @@ namespace OnTheGoLooting
             // stops or is reloaded.
             Tick += OnTick;
 
-            Aborted += Class1_Aborted;
+            Aborted += OnAborted;
             
         }
         /// <summary>
@@ -134,11 +134,11 @@ namespace OnTheGoLooting
             if (LeSecondBool == true) {
                 switch (LeSecondInt) {
                     case 0:
-                    if (handcashpropasd2.Position.DistanceTo(bagprop6.Position) < 0.33f)
+                    if (handlootprop.Position.DistanceTo(bagprop6.Position) < 0.33f)
                     {
                         Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_INCREASE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                         Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_COMPLETE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
-                        handcashpropasd2.IsVisible = false;
+                        handlootprop.IsVisible = false;
                         LeSecondInt = 10;
                     }
                     break; 
@@ -158,7 +158,7 @@ namespace OnTheGoLooting
                     if ((Function.Call<bool>(Hash.HAS_ANIM_EVENT_FIRED, Game.Player.Character, Function.Call<int>(Hash.GET_HASH_KEY, "CASH_APPEAR"))))         
                     {
                         Function.Call(Hash.RELEASE_SCRIPT_AUDIO_BANK, "HUD_FRONTEND_CUSTOM_SOUNDSET");
-                        Function.Call(Hash.SET_ENTITY_VISIBLE, handcashpropasd2, true, 0);
+                        Function.Call(Hash.SET_ENTITY_VISIBLE, handlootprop, true, 0);
                     }
 
                     // Every tick in which this event reports fired adds MoneyAmmountTrolly to the
@@ -170,7 +170,7 @@ namespace OnTheGoLooting
 
                         Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_INCREASE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                         Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_COMPLETE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
-                        handcashpropasd2.IsVisible = false;
+                        handlootprop.IsVisible = false;
                     }
                     break;
 
@@ -179,18 +179,18 @@ namespace OnTheGoLooting
                     // 0.33, the watcher restarts at state 0 and waits for it to arrive. At exactly
                     // 0.33 neither branch runs. Both branches unfreeze and hide the hand prop.
                     case 10:
-                    if (handcashpropasd2.Position.DistanceTo(bagprop6.Position) < 0.33f)
+                    if (handlootprop.Position.DistanceTo(bagprop6.Position) < 0.33f)
                     {
                         LeSecondBool = false;
-                        handcashpropasd2.IsPositionFrozen = false;
-                        handcashpropasd2.IsVisible = false;
+                        handlootprop.IsPositionFrozen = false;
+                        handlootprop.IsVisible = false;
                     }
-                    if (handcashpropasd2.Position.DistanceTo(bagprop6.Position) > 0.33f)
+                    if (handlootprop.Position.DistanceTo(bagprop6.Position) > 0.33f)
                     {
                         LeSecondBool = true;
                         LeSecondInt = 0;
-                        handcashpropasd2.IsPositionFrozen = false;
-                        handcashpropasd2.IsVisible = false;
+                        handlootprop.IsPositionFrozen = false;
+                        handlootprop.IsVisible = false;
                     }
                     break; 
                 }
@@ -199,11 +199,11 @@ namespace OnTheGoLooting
             if (LeSecondBool2 == true) {
                 switch (LeSecondInt2) {
                     case 0:
-                    if (handcashpropasd2.Position.DistanceTo(bagprop6.Position) < 0.33f)
+                    if (handlootprop.Position.DistanceTo(bagprop6.Position) < 0.33f)
                     {
                         Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_INCREASE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                         Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_COMPLETE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
-                        handcashpropasd2.IsVisible = false;
+                        handlootprop.IsVisible = false;
                         LeSecondInt2 = 10;
                     }
                     break;
@@ -220,7 +220,7 @@ namespace OnTheGoLooting
                     if ((Function.Call<bool>(Hash.HAS_ANIM_EVENT_FIRED, Game.Player.Character, Function.Call<int>(Hash.GET_HASH_KEY, "CASH_APPEAR"))))         
                     {
                         Function.Call(Hash.RELEASE_SCRIPT_AUDIO_BANK, "HUD_FRONTEND_CUSTOM_SOUNDSET");
-                        Function.Call(Hash.SET_ENTITY_VISIBLE, handcashpropasd2, true, 0);
+                        Function.Call(Hash.SET_ENTITY_VISIBLE, handlootprop, true, 0);
                     }
 
                     if ((Function.Call<bool>(Hash.HAS_ANIM_EVENT_FIRED, Game.Player.Character, Function.Call<int>(Hash.GET_HASH_KEY, "RELEASE_CASH_DESTROY"))))         
@@ -229,23 +229,23 @@ namespace OnTheGoLooting
 
                         Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_INCREASE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                         Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_COMPLETE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
-                        handcashpropasd2.IsVisible = false;
+                        handlootprop.IsVisible = false;
                     }
                     break;
 
                     case 10:
-                    if (handcashpropasd2.Position.DistanceTo(bagprop6.Position) < 0.33f)
+                    if (handlootprop.Position.DistanceTo(bagprop6.Position) < 0.33f)
                     {
                         LeSecondBool2 = false;
-                        handcashpropasd2.IsPositionFrozen = false;
-                        handcashpropasd2.IsVisible = false;
+                        handlootprop.IsPositionFrozen = false;
+                        handlootprop.IsVisible = false;
                     }
-                    if (handcashpropasd2.Position.DistanceTo(bagprop6.Position) > 0.33f)
+                    if (handlootprop.Position.DistanceTo(bagprop6.Position) > 0.33f)
                     {
                         LeSecondBool2 = true;
                         LeSecondInt2 = 0;
-                        handcashpropasd2.IsPositionFrozen = false;
-                        handcashpropasd2.IsVisible = false;
+                        handlootprop.IsPositionFrozen = false;
+                        handlootprop.IsVisible = false;
                     }
                     break; 
                 }
@@ -258,7 +258,7 @@ namespace OnTheGoLooting
                     if ((Function.Call<bool>(Hash.HAS_ANIM_EVENT_FIRED, Game.Player.Character, Function.Call<int>(Hash.GET_HASH_KEY, "CASH_APPEAR"))))         
                     {
                         Function.Call(Hash.RELEASE_SCRIPT_AUDIO_BANK, "HUD_FRONTEND_CUSTOM_SOUNDSET");
-                        Function.Call(Hash.SET_ENTITY_VISIBLE, handcashpropasd2, true, 0);
+                        Function.Call(Hash.SET_ENTITY_VISIBLE, handlootprop, true, 0);
                     }
 
                     if ((Function.Call<bool>(Hash.HAS_ANIM_EVENT_FIRED, Game.Player.Character, Function.Call<int>(Hash.GET_HASH_KEY, "RELEASE_CASH_DESTROY"))))         
@@ -267,7 +267,7 @@ namespace OnTheGoLooting
 
                         Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_INCREASE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
                         Function.Call(Hash.PLAY_SOUND_FRONTEND, -1, "REMOTE_PLYR_CASH_COUNTER_COMPLETE", "DLC_HEISTS_GENERAL_FRONTEND_SOUNDS");
-                        handcashpropasd2.IsVisible = false;
+                        handlootprop.IsVisible = false;
                     }
                     break;
                 }
@@ -400,14 +400,14 @@ namespace OnTheGoLooting
                         }
                     }
                     
-                    Prop[] coal1 = World.GetNearbyProps(new Vector3(Game.Player.Character.Position.X, Game.Player.Character.Position.Y, Game.Player.Character.Position.Z), 1.5f, new Model[]{new Model("imp_prop_impexp_coke_trolly")});
-                    if (coal1.Length > 0)
+                    Prop[] coke1 = World.GetNearbyProps(new Vector3(Game.Player.Character.Position.X, Game.Player.Character.Position.Y, Game.Player.Character.Position.Z), 1.5f, new Model[]{new Model("imp_prop_impexp_coke_trolly")});
+                    if (coke1.Length > 0)
                     {
-                        for (int i = 0; i < coal1.Length; i++)
+                        for (int i = 0; i < coke1.Length; i++)
                         {
-                            if (coal1[i].Model == new Model("imp_prop_impexp_coke_trolly"))
+                            if (coke1[i].Model == new Model("imp_prop_impexp_coke_trolly"))
                             {
-                                trollye33 = coal1[i];
+                                trollye33 = coke1[i];
                                 cocainetrollygrab(trollye33, "cocaine.", "hei_prop_hei_cash_trolly_03");
                             }
                         }
@@ -422,7 +422,7 @@ namespace OnTheGoLooting
         /// Cleanup for everything this script spawned: the replacement trolleys, the bag and the
         /// hand prop.
         /// </summary>
-        private void Class1_Aborted(object sender, EventArgs e)
+        private void OnAborted(object sender, EventArgs e)
         {
                     if (trollyreplacelist.Count > 0)
                     {
@@ -445,9 +445,9 @@ namespace OnTheGoLooting
             {
                 bagprop6.Delete();
             }
-            if (handcashpropasd2 != null && handcashpropasd2.Exists())
+            if (handlootprop != null && handlootprop.Exists())
             {
-                handcashpropasd2.Delete();
+                handlootprop.Delete();
             }
         }
     }
