@@ -22,32 +22,27 @@ namespace Name
         {
             if (Game.Player.Character.Model == PedHash.Franklin)
             {
-                var ped = Game.Player.Character;
-                Call((Hash)2750315038012726912L, ped, 9, 1, variation, 2);
+                Call((Hash)2750315038012726912L, Game.Player.Character, 9, 1, variation, 2);
             }
 
             if (Game.Player.Character.Model == PedHash.Michael)
             {
-                var ped = Game.Player.Character;
-                Call((Hash)2750315038012726912L, ped, 9, 1, variation, 2);
+                Call((Hash)2750315038012726912L, Game.Player.Character, 9, 1, variation, 2);
             }
 
             if (Game.Player.Character.Model == PedHash.Trevor)
             {
-                var ped = Game.Player.Character;
-                Call((Hash)2750315038012726912L, ped, 9, 1, variation, 2);
+                Call((Hash)2750315038012726912L, Game.Player.Character, 9, 1, variation, 2);
             }
 
             if (Game.Player.Character.Model == PedHash.FreemodeMale01)
             {
-                var ped = Game.Player.Character;
-                Call((Hash)2750315038012726912L, ped, 5, 82, variation, 2);
+                Call((Hash)2750315038012726912L, Game.Player.Character, 5, 82, variation, 2);
 
             }
             if (Game.Player.Character.Model == PedHash.FreemodeFemale01)
             {
-                var ped = Game.Player.Character;
-                Call((Hash)2750315038012726912L, ped, 5, 82, variation, 2);
+                Call((Hash)2750315038012726912L, Game.Player.Character, 5, 82, variation, 2);
             }
         }
 
@@ -59,32 +54,27 @@ namespace Name
         {
             if (Game.Player.Character.Model == PedHash.Franklin)
             {
-                var ped = Game.Player.Character;
-                Call((Hash)2750315038012726912L, ped, 9, 0, 0, 2);
+                Call((Hash)2750315038012726912L, Game.Player.Character, 9, 0, 0, 2);
             }
 
             if (Game.Player.Character.Model == PedHash.Michael)
             {
-                var ped = Game.Player.Character;
-                Call((Hash)2750315038012726912L, ped, 9, 0, 0, 2);
+                Call((Hash)2750315038012726912L, Game.Player.Character, 9, 0, 0, 2);
             }
 
             if (Game.Player.Character.Model == PedHash.Trevor)
             {
-                var ped = Game.Player.Character;
-                Call((Hash)2750315038012726912L, ped, 9, 0, 0, 2);
+                Call((Hash)2750315038012726912L, Game.Player.Character, 9, 0, 0, 2);
             }
 
             if (Game.Player.Character.Model == PedHash.FreemodeMale01)
             {
-                var ped = Game.Player.Character;
-                Call((Hash)2750315038012726912L, ped, 5, 0, 0, 2);
+                Call((Hash)2750315038012726912L, Game.Player.Character, 5, 0, 0, 2);
 
             }
             if (Game.Player.Character.Model == PedHash.FreemodeFemale01)
             {
-                var ped = Game.Player.Character;
-                Call((Hash)2750315038012726912L, ped, 5, 0, 0, 2);
+                Call((Hash)2750315038012726912L, Game.Player.Character, 5, 0, 0, 2);
             }
         }
 

@@ -27,18 +27,13 @@ namespace Name
         /// </summary>
         private void onTick(object sender, EventArgs e) {
 
-            int entryexitint;
-
             // Only enabled once the mission reaches stage 2, so the basement door does nothing
             // before the heist starts.
             if (EnterExitBasementBool) {
 
-
-                entryexitint = EnterExitBasementInt;
-
                 // States cycle 0 -> 1 -> 2 -> 3 -> 0: wait outside, teleport in, wait inside,
                 // teleport out. States 1 and 3 run once and move on in the same tick.
-                switch (entryexitint) {
+                switch (EnterExitBasementInt) {
 
                     case 0:
 
@@ -298,7 +293,7 @@ namespace Name
                         // above has to be requested first or the lookup may return no interior.
                         int interiorId = Function.Call<int>(Hash.GET_INTERIOR_AT_COORDS, 850f, -3000f, -50f);
 
-                        Function.Call((Hash)0x55E86AF2712B36A1, interiorId, "entity_set_style_" + 2.ToString());
+                        Function.Call((Hash)0x55E86AF2712B36A1, interiorId, "entity_set_style_2");
                         // The entity set activated on the line above only appears once the
                         // interior is refreshed, which is why the refresh must come after it.
                         Function.Call((Hash)0x41F37C3427C75AE0, interiorId);

@@ -88,7 +88,7 @@ namespace Name
                 case 0:
                     // The prompt appears only within 2 metres of the lock, and it is redrawn every
                     // frame while the player stays in range.
-                    if (Game.Player.Character.Position.DistanceTo(new Vector3(lockprop.Position.X, lockprop.Position.Y, lockprop.Position.Z)) < 2f)
+                    if (Game.Player.Character.Position.DistanceTo(lockprop.Position) < 2f)
                     {
                         DisplayHelpTextThisFrame("Press ~INPUT_CONTEXT~ to break lock");
                         if (Game.IsControlJustPressed(GTA.Control.Context))

@@ -228,7 +228,6 @@ namespace Name
             switch (LosSwitch)
             {
                 case 0:
-                    bool isInLos = false;
                     // All four line-of-sight checks run every tick while in state 0, so pedlist
                     // must hold at least four peds. The first guard in index order with a clear
                     // view is the one handled.
@@ -244,13 +243,9 @@ namespace Name
                         if (ped1blp.Handle != 0) {
                             Function.Call(Hash.SET_BLIP_SHOW_CONE, ped1blp.Handle, false);
                         }
-                        isInLos = true;
-                        if (isInLos)
-                        {
-                            // Moving to state 1 ends the watching phase; the attack and alarm then
-                            // follow over the next two ticks.
-                            LosSwitch = 1;
-                        }
+                        // Moving to state 1 ends the watching phase; the attack and alarm then
+                        // follow over the next two ticks.
+                        LosSwitch = 1;
                     }
                     else if (bool1 == true)
                     {
@@ -258,11 +253,7 @@ namespace Name
                         if (ped2blp.Handle != 0) {
                             Function.Call(Hash.SET_BLIP_SHOW_CONE, ped2blp.Handle, false);
                         }
-                        isInLos = true;
-                        if (isInLos)
-                        {
-                            LosSwitch = 1;
-                        }
+                        LosSwitch = 1;
                     }
                     else if (bool2 == true)
                     {
@@ -270,11 +261,7 @@ namespace Name
                         if (ped3blp.Handle != 0) {
                             Function.Call(Hash.SET_BLIP_SHOW_CONE, ped3blp.Handle, false);
                         }
-                        isInLos = true;
-                        if (isInLos)
-                        {
-                            LosSwitch = 1;
-                        }
+                        LosSwitch = 1;
                     }
                     else if (bool3 == true)
                     {
@@ -282,11 +269,7 @@ namespace Name
                         if (ped4blp.Handle != 0) {
                             Function.Call(Hash.SET_BLIP_SHOW_CONE, ped4blp.Handle, false);
                         }
-                        isInLos = true;
-                        if (isInLos)
-                        {
-                            LosSwitch = 1;
-                        }
+                        LosSwitch = 1;
                     }
                     break;
                 case 1:

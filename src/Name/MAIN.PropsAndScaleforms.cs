@@ -11,7 +11,7 @@ namespace Name
 {
     public partial class MAIN : Script
     {
-        #region VARIABLE DECLARATIONS
+        #region PROP SPAWNS
 
         public void BasementSpawnProps()
         {

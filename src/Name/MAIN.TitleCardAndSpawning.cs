@@ -326,7 +326,7 @@ namespace Name
         /// </summary>
         public void BlipAdd(Vector3 pos, string Name, BlipColor color, int sprite, bool showroute)
         {
-          var vBlip = World.CreateBlip(new Vector3(pos.X, pos.Y, pos.Z));
+          var vBlip = World.CreateBlip(pos);
           // The int is cast straight to BlipSprite with no range check.
           vBlip.Sprite = (BlipSprite)sprite;
           vBlip.Color = color;
@@ -364,7 +364,7 @@ namespace Name
         /// </summary>
         public void carcreate(Vector3 pos, Vector3 rot, bool isfrozen, bool isinvincible, VehicleHash vehiclehash)
         {
-         var m_car = World.CreateVehicle(RequestModel(vehiclehash), new Vector3(pos.X, pos.Y, pos.Z), 0.0f);
+         var m_car = World.CreateVehicle(RequestModel(vehiclehash), pos, 0.0f);
          if (m_car != null)
          {
          m_car.Rotation = rot;
@@ -380,7 +380,7 @@ namespace Name
         /// </summary>
         public void enemycarcreate(Vector3 pos, float rot, bool isfrozen, bool isinvincible, VehicleHash vehiclehash)
         {
-          var m_car = World.CreateVehicle(RequestModel(vehiclehash), new Vector3(pos.X, pos.Y, pos.Z), rot);
+          var m_car = World.CreateVehicle(RequestModel(vehiclehash), pos, rot);
           if (m_car != null)
           {
           m_car.IsInvincible = isinvincible;
@@ -395,7 +395,7 @@ namespace Name
         public void pedcreate(Vector3 pos, Vector3 rot, PedHash pedhash)
         {
             RequestModel(pedhash);
-            var ped = World.CreatePed(RequestModel(pedhash), new Vector3(pos.X, pos.Y, pos.Z), 0.0f);
+            var ped = World.CreatePed(RequestModel(pedhash), pos, 0.0f);
             if (ped != null)
             {
                 ped.Rotation = rot;

@@ -138,7 +138,6 @@ namespace Name
 		private int drawShardSwitch = 0;
 		private int randomscenario = 0;
 		
-		//Phase 2
 		
 		public static int alpha;
 		private bool enemyandcarspawns = false;
@@ -217,7 +216,6 @@ namespace Name
 		private List<Ped> enemylist = new List<Ped>();
 		
 		
-		//Phase 3 xD
 		
 		private int sendTextTimer = 0;
 		private bool IsInHeist = false;
@@ -248,7 +246,6 @@ namespace Name
 		/// </summary>
 		List<WeaponHash> removedWeaponsList = new List<WeaponHash>();
 		
-		//Phase 4
 		private Prop iLocal_910;
 		private ScriptSettings Scriptsettingsdata;
 		public static int MoneyAmmountTrolly;
@@ -332,7 +329,6 @@ namespace Name
 		
 
 		
-		//Phase 5
 		
 		public static int CocaineStackAmmount;
 		public static int CocaineAmmountTrolly;
@@ -347,7 +343,6 @@ namespace Name
 		string stackblipstring;
 		public static int MoneyAmmountStack;
 		
-		//Phase 6
 		
 		private int OpenDoorSub1Switch;
 		private int RandomSubDoorVarInt;

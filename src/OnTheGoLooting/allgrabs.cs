@@ -268,7 +268,7 @@ namespace OnTheGoLooting
                         // The search radius is 1.5 m, but stackgrab only shows its prompt inside
                         // 0.9 m. A prop found here can still be ignored until the player steps
                         // closer.
-                        Prop[] nearbyCash = World.GetNearbyProps(new Vector3(Game.Player.Character.Position.X, Game.Player.Character.Position.Y, Game.Player.Character.Position.Z), 1.5f, new Model("h4_prop_h4_cash_stack_01a"));
+                        Prop[] nearbyCash = World.GetNearbyProps(Game.Player.Character.Position, 1.5f, new Model("h4_prop_h4_cash_stack_01a"));
                         if (nearbyCash.Length > 0)
                         {
                             for (int i = 0; i < nearbyCash.Length; i++)
@@ -276,17 +276,16 @@ namespace OnTheGoLooting
                                 if (nearbyCash[i].Model == new Model("h4_prop_h4_cash_stack_01a"))
                                 {
                                     cashprop = nearbyCash[i];
-                                    string cash = "cash";
                                     // stackgrab is called for every matching prop in range on every
                                     // tick. Once a grab is running, only the stack it was started
                                     // on moves the shared state in gtgrabint5 on.
-                                    stackgrab(cashprop, cash, 0);
+                                    stackgrab(cashprop, "cash", 0);
                                 }
                             }
                         }
 
 
-                        Prop[] nearbyWeed = World.GetNearbyProps(new Vector3(Game.Player.Character.Position.X, Game.Player.Character.Position.Y, Game.Player.Character.Position.Z), 1.5f, new Model("h4_prop_h4_weed_stack_01a"));
+                        Prop[] nearbyWeed = World.GetNearbyProps(Game.Player.Character.Position, 1.5f, new Model("h4_prop_h4_weed_stack_01a"));
                         if (nearbyWeed.Length > 0)
                         {
                             for (int i = 0; i < nearbyWeed.Length; i++)
@@ -294,12 +293,11 @@ namespace OnTheGoLooting
                                 if (nearbyWeed[i].Model == new Model("h4_prop_h4_weed_stack_01a"))
                                 {
                                     weedprop = nearbyWeed[i];
-                                    string cash = "weed";
-                                    stackgrab(weedprop, cash, 1);
+                                    stackgrab(weedprop, "weed", 1);
                                 }
                             }
                         }
-                        Prop[] nearbyCoke = World.GetNearbyProps(new Vector3(Game.Player.Character.Position.X, Game.Player.Character.Position.Y, Game.Player.Character.Position.Z), 1.5f, new Model("h4_prop_h4_coke_stack_01a"));
+                        Prop[] nearbyCoke = World.GetNearbyProps(Game.Player.Character.Position, 1.5f, new Model("h4_prop_h4_coke_stack_01a"));
                         if (nearbyCoke.Length > 0)
                         {
                             for (int i = 0; i < nearbyCoke.Length; i++)
@@ -307,8 +305,7 @@ namespace OnTheGoLooting
                                 if (nearbyCoke[i].Model == new Model("h4_prop_h4_coke_stack_01a"))
                                 {
                                     cokeprop = nearbyCoke[i];
-                                    string cash = "cocaine";
-                                    stackgrab(cokeprop, cash, 2);
+                                    stackgrab(cokeprop, "cocaine", 2);
                                 }
                             }
                         }
@@ -430,7 +427,7 @@ namespace OnTheGoLooting
                 case 0:
                     // The prompt shows only within 0.9 m. The anim dictionary is loaded first,
                     // blocking this tick until it is ready.
-                    if (Game.Player.Character.Position.DistanceTo(new Vector3(stack.Position.X, stack.Position.Y, stack.Position.Z)) < 0.9f)
+                    if (Game.Player.Character.Position.DistanceTo(stack.Position) < 0.9f)
                     {
                         Function.Call(Hash.REQUEST_ANIM_DICT, "anim@scripted@heist@ig1_table_grab@cash@male@");
                         while (!Function.Call<bool>(Hash.HAS_ANIM_DICT_LOADED, "anim@scripted@heist@ig1_table_grab@cash@male@"))
@@ -596,11 +593,11 @@ namespace OnTheGoLooting
 
                     setanimphaseagain = Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene);
                     setanimphaseagain2 = Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene2);
-                    World.DrawMarker(MarkerType.VerticalCylinder, new Vector3(stack.Position.X, stack.Position.Y, stack.Position.Z), new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 0f), Color.FromArgb(0, 0, 225));
+                    World.DrawMarker(MarkerType.VerticalCylinder, stack.Position, new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 0f), Color.FromArgb(0, 0, 225));
 
                     // Speed input is only read within 1 m of the stack. Further away the grab
                     // plays on at its last rate.
-                    if (Game.Player.Character.Position.DistanceTo(new Vector3(stack.Position.X, stack.Position.Y, stack.Position.Z)) < 1f)
+                    if (Game.Player.Character.Position.DistanceTo(stack.Position) < 1f)
                     {
                         DisplayHelpTextThisFrame("Click ~INPUT_ATTACK~ To Grab Faster, Stop Clicking ~INPUT_ATTACK~ To Grab Slower ");
                         if (Game.IsControlJustPressed(GTA.Control.Attack))

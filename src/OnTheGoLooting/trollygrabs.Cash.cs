@@ -19,8 +19,8 @@ namespace OnTheGoLooting
             switch (lootingcreator2c1)
             {
                 case 10:
-                    World.DrawMarker(MarkerType.VerticalCylinder, new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z), new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0f, 0f, 0f), Color.FromArgb(0, 0, 225));
-                    if (Game.Player.Character.Position.DistanceTo(new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z)) < 1)
+                    World.DrawMarker(MarkerType.VerticalCylinder, trolly.Position, new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0f, 0f, 0f), Color.FromArgb(0, 0, 225));
+                    if (Game.Player.Character.Position.DistanceTo(trolly.Position) < 1)
                     {
                         Function.Call(Hash.REQUEST_ANIM_DICT, "anim@heists@ornate_bank@grab_cash");
                         DisplayHelpTextThisFrame("Press ~INPUT_CONTEXT~ to take the " + text);
@@ -70,7 +70,7 @@ namespace OnTheGoLooting
                         while (!trollyreplacemodel.IsLoaded)
                             Script.Wait(50);
                         // The emptied trolley waits hidden where the full one stands until 50.
-                        trollyreplace2 = World.CreatePropNoOffset(trollyreplacemodel, new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z), true);
+                        trollyreplace2 = World.CreatePropNoOffset(trollyreplacemodel, trolly.Position, true);
                         trollyreplace2.Rotation = new Vector3(0.0f, 0.0f, trolly.Rotation.Z);
                         trollyreplace2.IsPositionFrozen = true;
                         trollyreplace2.IsVisible = false;
@@ -89,7 +89,7 @@ namespace OnTheGoLooting
                     Vector3 cameraPos = polar3DToWorld3D(position, _radius, _polarAngleDeg, _azimuthAngleDeg);
                     while (CutsceneCam == null)
                     {
-                        CutsceneCam = World.CreateCamera(new Vector3(cameraPos.X, cameraPos.Y, cameraPos.Z), new Vector3(0.0f, 0.0f, 0.0f), 50.0f);
+                        CutsceneCam = World.CreateCamera(cameraPos, new Vector3(0.0f, 0.0f, 0.0f), 50.0f);
                         Script.Wait(0);
                     }
                     CamRotate();
@@ -122,7 +122,7 @@ namespace OnTheGoLooting
                         Script.Wait(0);
                     }
                     CamRotate();
-                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene) > .99f && Game.Player.Character.Position.DistanceTo(new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z)) < 1.5)
+                    if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene) > .99f && Game.Player.Character.Position.DistanceTo(trolly.Position) < 1.5)
                     {
                         // Arms the bundle watcher: each RELEASE_CASH_DESTROY adds MoneyAmmountTrolly.
                         TimerBar = true;
@@ -135,8 +135,8 @@ namespace OnTheGoLooting
                     break;
                 case 31:
                     CamRotate();
-                    World.DrawMarker(MarkerType.VerticalCylinder, new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z), new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0f, 0f, 0f), Color.FromArgb(0, 0, 225));
-                    if (Game.Player.Character.Position.DistanceTo(new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z)) < 1.5)
+                    World.DrawMarker(MarkerType.VerticalCylinder, trolly.Position, new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0f, 0f, 0f), Color.FromArgb(0, 0, 225));
+                    if (Game.Player.Character.Position.DistanceTo(trolly.Position) < 1.5)
                     {
                         DisplayHelpTextThisFrame("Click ~INPUT_ATTACK~ To Grab Faster, Stop Clicking ~INPUT_ATTACK~ To Grab Slower ");
                         if (Game.IsControlJustPressed(GTA.Control.Attack))

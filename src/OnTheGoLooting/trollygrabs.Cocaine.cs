@@ -23,14 +23,14 @@ namespace OnTheGoLooting
                     World.DrawMarker
                     (
                         MarkerType.VerticalCylinder,
-                        new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z),
+                        trolly.Position,
                         new Vector3(0, 0, 0), // direction
                         new Vector3(0, 0, 0), // rot
                         new Vector3(0, 0, 0), // scale
                         Color.FromArgb(0, 0, 225) // rgb
                     );
                     // The prompt needs the player within 1 m, while the grab stages use 1.5 m.
-                    if (Game.Player.Character.Position.DistanceTo(new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z)) < 1f)
+                    if (Game.Player.Character.Position.DistanceTo(trolly.Position) < 1f)
                     {
                         Function.Call(Hash.REQUEST_ANIM_DICT, "anim@heists@ornate_bank@grab_cash");
                         DisplayHelpTextThisFrame("Press ~INPUT_CONTEXT~ to take the " + text);
@@ -96,7 +96,7 @@ namespace OnTheGoLooting
                     if (trollyreplacemodel.IsValid && trollyreplacemodel.IsInCdImage)
                     {
                         while (!trollyreplacemodel.IsLoaded) Script.Wait(50);
-                        trollyreplace3 = World.CreatePropNoOffset(trollyreplacemodel, new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z), false);
+                        trollyreplace3 = World.CreatePropNoOffset(trollyreplacemodel, trolly.Position, false);
                         // Only the heading is copied, so the replacement stands level even if the
                         // full cart is tilted.
                         trollyreplace3.Rotation = new Vector3(0, 0, trolly.Rotation.Z);
@@ -126,7 +126,7 @@ namespace OnTheGoLooting
                     // spawn the cutscene cam
                     while (CutsceneCam == null)
                     {
-                        CutsceneCam = World.CreateCamera(new Vector3(moverot.X, moverot.Y, moverot.Z), new Vector3(0f, 0f, 0f), 50.0f);
+                        CutsceneCam = World.CreateCamera(moverot, new Vector3(0f, 0f, 0f), 50.0f);
                         Wait(0);
                     }
 
@@ -187,14 +187,14 @@ namespace OnTheGoLooting
                         World.DrawMarker
                         (
                              MarkerType.VerticalCylinder,
-                             new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z),
+                             trolly.Position,
                              new Vector3(0, 0, 0), // direction
                              new Vector3(0, 0, 0), // rot
                              new Vector3(0, 0, 0), // scale
                              Color.FromArgb(0, 0, 225) // rgb
                          );
                         // Outside 1.5 m this stage does nothing and is retried on the next call.
-                        if (Game.Player.Character.Position.DistanceTo(new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z)) < 1.5f)
+                        if (Game.Player.Character.Position.DistanceTo(trolly.Position) < 1.5f)
                         {
                             TimerBar3 = true;
                             // The hidden coke pile spawned in stage 10 is attached to a bone of
@@ -239,7 +239,7 @@ namespace OnTheGoLooting
                     World.DrawMarker
                        (
                             MarkerType.VerticalCylinder,
-                            new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z),
+                            trolly.Position,
                             new Vector3(0, 0, 0), // direction
                             new Vector3(0, 0, 0), // rot
                             new Vector3(0, 0, 0), // scale
@@ -248,7 +248,7 @@ namespace OnTheGoLooting
 
                     // Outside 1.5 m no speed change, pause or finish check runs, and the last rate
                     // set stays in effect.
-                    if (Game.Player.Character.Position.DistanceTo(new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z)) < 1.5f)
+                    if (Game.Player.Character.Position.DistanceTo(trolly.Position) < 1.5f)
                     {
                        
                             DisplayHelpTextThisFrame("Click ~INPUT_ATTACK~ To Grab Faster, Stop Clicking ~INPUT_ATTACK~ To Grab Slower ");

@@ -26,10 +26,10 @@ namespace OnTheGoLooting
             {
                     //Turns off trollies and spawns in the bag and cash
                 case 10:
-                    World.DrawMarker(MarkerType.VerticalCylinder, new GTA.Math.Vector3((float)trolly.Position.X, (float)trolly.Position.Y, (float)trolly.Position.Z), new GTA.Math.Vector3((float)0, (float)0, (float)0), new GTA.Math.Vector3((float)0f, (float)0f, (float)0f), new GTA.Math.Vector3((float)0f, (float)0f, (float)0f), System.Drawing.Color.FromArgb(0, 0, 225));
+                    World.DrawMarker(MarkerType.VerticalCylinder, trolly.Position, new GTA.Math.Vector3(0, 0, 0), new GTA.Math.Vector3(0f, 0f, 0f), new GTA.Math.Vector3(0f, 0f, 0f), System.Drawing.Color.FromArgb(0, 0, 225));
                     // The prompt shows only within 1.0 m of the trolly. The help text must be
                     // drawn again every frame.
-                    if (Game.Player.Character.Position.DistanceTo(new Vector3((float)trolly.Position.X, (float)trolly.Position.Y, (float)trolly.Position.Z)) < 1.000f)
+                    if (Game.Player.Character.Position.DistanceTo(trolly.Position) < 1.000f)
                     {
                         Function.Call(Hash.REQUEST_ANIM_DICT, "anim@heists@ornate_bank@grab_cash");
                         DisplayHelpTextThisFrame("Press ~INPUT_CONTEXT~ to take the " + text);
@@ -45,7 +45,7 @@ namespace OnTheGoLooting
 
                             var scenePosition1diamond = Function.Call<Vector3>(Hash.GET_ANIM_INITIAL_OFFSET_POSITION, "anim@heists@ornate_bank@grab_cash", "intro", trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 0f, 2);
                             var rota1 = Function.Call<Vector3>(Hash.GET_ANIM_INITIAL_OFFSET_ROTATION, "anim@heists@ornate_bank@grab_cash", "intro", trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 0f, 2);
-                            Function.Call(Hash.TASK_PED_SLIDE_TO_COORD, (InputArgument)Game.Player.Character, scenePosition1diamond.X, scenePosition1diamond.Y, scenePosition1diamond.Z, rota1.Z, 1.0f);
+                            Function.Call(Hash.TASK_PED_SLIDE_TO_COORD, Game.Player.Character, scenePosition1diamond.X, scenePosition1diamond.Y, scenePosition1diamond.Z, rota1.Z, 1.0f);
                             // Gives the slide 1.5 s to move the player to the intro's starting
                             // point before the props appear.
                             Script.Wait(1500);
@@ -87,7 +87,7 @@ namespace OnTheGoLooting
                     if (trollyreplacemodel.IsValid && trollyreplacemodel.IsInCdImage)
                     {
                         while (!trollyreplacemodel.IsLoaded) Script.Wait(50);
-                        trollyreplace3 = World.CreatePropNoOffset(trollyreplacemodel, new Vector3((float)trolly.Position.X, (float)trolly.Position.Y, (float)trolly.Position.Z), false);
+                        trollyreplace3 = World.CreatePropNoOffset(trollyreplacemodel, trolly.Position, false);
                         trollyreplace3.Rotation = new Vector3(0, 0, trolly.Rotation.Z);
                         trollyreplace3.IsPositionFrozen = true;
                         // Kept hidden and frozen until the original trolly is deleted in case 50.
@@ -136,7 +136,7 @@ namespace OnTheGoLooting
                     syncscene2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
                     syncscene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
                     Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, syncscene, "anim@heists@ornate_bank@grab_cash", "intro", 4.0f, -15.0f, 3341, 16, 1148846080, 0);
-                    Function.Call((Hash)0x40FDEDB72F8293B2, (InputArgument)Game.Player.Character);
+                    Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
 
                     // Several bag clip variants are issued on the same bag and scene in a row.
                     Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_intro", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
@@ -146,7 +146,7 @@ namespace OnTheGoLooting
                     Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_inro_armour", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
                     Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_inro_no_armour_female", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
 
-                    Function.Call((Hash)0x40FDEDB72F8293B2, (InputArgument)Game.Player.Character);
+                    Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
 
                     lootingcreator3d1 = 30;
                     break;
@@ -154,7 +154,7 @@ namespace OnTheGoLooting
                 case 30:
                     // This loop blocks the script with Wait(0) until the intro clip finishes. The
                     // camera is updated every frame inside it.
-                    while (!Function.Call<bool>(Hash.HAS_ENTITY_ANIM_FINISHED, (InputArgument)Game.Player.Character, "anim@heists@ornate_bank@grab_cash", "intro", 3))
+                    while (!Function.Call<bool>(Hash.HAS_ENTITY_ANIM_FINISHED, Game.Player.Character, "anim@heists@ornate_bank@grab_cash", "intro", 3))
                     {
                         // In view modes 0 to 2 the script camera is rendered with a 2000 ms blend.
                         // The gameplay camera is turned to the same heading, so it faces the same
@@ -165,7 +165,7 @@ namespace OnTheGoLooting
                             GameplayCamera.RelativeHeading = CutsceneCam.Rotation.Z - Game.Player.Character.Heading;
                             if (!Function.Call<bool>(Hash.IS_CAM_RENDERING, CutsceneCam))
                             {
-                                Function.Call(Hash.RENDER_SCRIPT_CAMS, (InputArgument)true, (InputArgument)true, (InputArgument)2000, (InputArgument)false, (InputArgument)false, (InputArgument)false);
+                                Function.Call(Hash.RENDER_SCRIPT_CAMS, true, true, 2000, false, false, false);
                             }
                         }
                         // In view mode 4 the script camera is dropped and the game view is used
@@ -183,14 +183,14 @@ namespace OnTheGoLooting
                     //Once the above finishes (anim played the whole way) move below to spawn bag and cash when inside the trolly and proper prompt
                     if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene) > 0.99f)
                     {
-                        World.DrawMarker(MarkerType.VerticalCylinder, new GTA.Math.Vector3((float)trolly.Position.X, (float)trolly.Position.Y, (float)trolly.Position.Z), new GTA.Math.Vector3((float)0, (float)0, (float)0), new GTA.Math.Vector3((float)0f, (float)0f, (float)0f), new GTA.Math.Vector3((float)0f, (float)0f, (float)0f), System.Drawing.Color.FromArgb(0, 0, 225));
-                        if (Game.Player.Character.Position.DistanceTo(new Vector3((float)trolly.Position.X, (float)trolly.Position.Y, (float)trolly.Position.Z)) < 1.500f)
+                        World.DrawMarker(MarkerType.VerticalCylinder, trolly.Position, new GTA.Math.Vector3(0, 0, 0), new GTA.Math.Vector3(0f, 0f, 0f), new GTA.Math.Vector3(0f, 0f, 0f), System.Drawing.Color.FromArgb(0, 0, 225));
+                        if (Game.Player.Character.Position.DistanceTo(trolly.Position) < 1.500f)
                         {
                             TimerBar3 = true;
 
                             // The diamond box, still invisible from case 10, is attached to the
                             // player's hand bone for the grab.
-                            Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, (InputArgument)handlootprop, (InputArgument)Game.Player.Character, (InputArgument)Function.Call<int>(Hash.GET_PED_BONE_INDEX, (InputArgument)Game.Player.Character, (InputArgument)60309), 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
+                            Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, handlootprop, Game.Player.Character, Function.Call<int>(Hash.GET_PED_BONE_INDEX, Game.Player.Character, 60309), 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
                             Function.Call(Hash.REQUEST_ANIM_DICT, "anim@heists@ornate_bank@grab_cash");
                             syncscene2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
                             syncscene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
@@ -201,7 +201,7 @@ namespace OnTheGoLooting
 
                             Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, trolly, syncscene, "cart_cash_dissapear", "anim@heists@ornate_bank@grab_cash", 2.0f);
 
-                            Function.Call((Hash)0x40FDEDB72F8293B2, (InputArgument)Game.Player.Character);
+                            Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
 
                             Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, cashspeed);
                             Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, cashspeed);
@@ -226,8 +226,8 @@ namespace OnTheGoLooting
                 case 31:
                     CamRotate();
 
-                    World.DrawMarker(MarkerType.VerticalCylinder, new GTA.Math.Vector3((float)trolly.Position.X, (float)trolly.Position.Y, (float)trolly.Position.Z), new GTA.Math.Vector3((float)0, (float)0, (float)0), new GTA.Math.Vector3((float)0f, (float)0f, (float)0f), new GTA.Math.Vector3((float)0f, (float)0f, (float)0f), System.Drawing.Color.FromArgb(0, 0, 225));
-                    if (Game.Player.Character.Position.DistanceTo(new Vector3((float)trolly.Position.X, (float)trolly.Position.Y, (float)trolly.Position.Z)) < 1.500f)
+                    World.DrawMarker(MarkerType.VerticalCylinder, trolly.Position, new GTA.Math.Vector3(0, 0, 0), new GTA.Math.Vector3(0f, 0f, 0f), new GTA.Math.Vector3(0f, 0f, 0f), System.Drawing.Color.FromArgb(0, 0, 225));
+                    if (Game.Player.Character.Position.DistanceTo(trolly.Position) < 1.500f)
                     {
                         DisplayHelpTextThisFrame("Click ~INPUT_ATTACK~ To Grab Faster, Stop Clicking ~INPUT_ATTACK~ To Grab Slower ");
 
@@ -276,7 +276,7 @@ namespace OnTheGoLooting
                         // The grab only pauses when the speed has sunk to its floor and the grab
                         // clip fires RELEASE_CASH_DESTROY. The phase of syncscene2 is saved so case
                         // 34 can resume from the same point.
-                        if (cashspeed == 0.5f && Function.Call<bool>(Hash.HAS_ANIM_EVENT_FIRED, (InputArgument)Game.Player.Character, (InputArgument)Function.Call<Hash>(Hash.GET_HASH_KEY, "RELEASE_CASH_DESTROY")))
+                        if (cashspeed == 0.5f && Function.Call<bool>(Hash.HAS_ANIM_EVENT_FIRED, Game.Player.Character, Function.Call<Hash>(Hash.GET_HASH_KEY, "RELEASE_CASH_DESTROY")))
                         {
                             setanimagaindiamond1 = Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, syncscene2);
                             Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, 0f);
@@ -301,7 +301,7 @@ namespace OnTheGoLooting
 
                     idle = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
                     Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, idle, "anim@heists@ornate_bank@grab_cash", "grab_idle", 4.0f, -15.0f, 3341, 16, 1148846080, 0);
-                    Function.Call((Hash)0x40FDEDB72F8293B2, (InputArgument)Game.Player.Character);
+                    Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
                     Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, idle, "bag_grab_idle", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
 
 
@@ -337,7 +337,7 @@ namespace OnTheGoLooting
                     syncscene2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
                     syncscene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
                     Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, syncscene2, "anim@heists@ornate_bank@grab_cash", "grab", 4.0f, -15.0f, 3341, 16, 1148846080, 0);
-                    Function.Call((Hash)0x40FDEDB72F8293B2, (InputArgument)Game.Player.Character);
+                    Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
                     Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_grab", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
                     Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, trolly, syncscene, "cart_cash_dissapear", "anim@heists@ornate_bank@grab_cash", 3.0, 3.0, 0, 1000.0f);
 
@@ -374,7 +374,7 @@ namespace OnTheGoLooting
 
                         // Blends back from the script camera over 2500 ms while the exit clip
                         // starts.
-                        Function.Call(Hash.RENDER_SCRIPT_CAMS, (InputArgument)false, (InputArgument)true, (InputArgument)2500, (InputArgument)false, (InputArgument)false, (InputArgument)0);
+                        Function.Call(Hash.RENDER_SCRIPT_CAMS, false, true, 2500, false, false, 0);
                         Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene, 0.0f);
                         Function.Call(Hash.SET_SYNCHRONIZED_SCENE_RATE, syncscene2, 1.0f);
 
@@ -384,7 +384,7 @@ namespace OnTheGoLooting
                         syncscene2 = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
                         syncscene = Function.Call<int>(Hash.CREATE_SYNCHRONIZED_SCENE, trolly.Position.X, trolly.Position.Y, trolly.Position.Z, trolly.Rotation.X, trolly.Rotation.Y, trolly.Rotation.Z, 2);
                         Function.Call(Hash.TASK_SYNCHRONIZED_SCENE, Game.Player.Character, syncscene2, "anim@heists@ornate_bank@grab_cash", "exit", 4.0f, -15.0f, 3341, 16, 1148846080, 0);
-                        Function.Call((Hash)0x40FDEDB72F8293B2, (InputArgument)Game.Player.Character);
+                        Function.Call((Hash)0x40FDEDB72F8293B2, Game.Player.Character);
 
                         Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_exit", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);
                         Function.Call(Hash.PLAY_SYNCHRONIZED_ENTITY_ANIM, bagprop6, syncscene2, "bag_exit_female", "anim@heists@ornate_bank@grab_cash", 1.0f, -1.0f, 0, 1148846080);

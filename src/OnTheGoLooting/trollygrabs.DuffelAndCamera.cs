@@ -21,23 +21,23 @@ namespace OnTheGoLooting
         {
             // The story characters use component 9 for the bag, the freemode models use component
             // 5 with drawable 45.
-            if (Game.Player.Character.Model == (int)PedHash.Franklin)
+            if (Game.Player.Character.Model == PedHash.Franklin)
             {
                 Function.Call(Hash.SET_PED_COMPONENT_VARIATION, Game.Player.Character, 9, 1, 0, 2);
             }
-            if (Game.Player.Character.Model == (int)PedHash.Michael)
+            if (Game.Player.Character.Model == PedHash.Michael)
             {
                 Function.Call(Hash.SET_PED_COMPONENT_VARIATION, Game.Player.Character, 9, 1, 0, 2);
             }
-            if (Game.Player.Character.Model == (int)PedHash.Trevor)
+            if (Game.Player.Character.Model == PedHash.Trevor)
             {
                 Function.Call(Hash.SET_PED_COMPONENT_VARIATION, Game.Player.Character, 9, 1, 0, 2);
             }
-            if (Game.Player.Character.Model == (int)PedHash.FreemodeMale01)
+            if (Game.Player.Character.Model == PedHash.FreemodeMale01)
             {
                 Function.Call(Hash.SET_PED_COMPONENT_VARIATION, Game.Player.Character, 5, 45, 0, 2);
             }
-            if (Game.Player.Character.Model == (int)PedHash.FreemodeFemale01)
+            if (Game.Player.Character.Model == PedHash.FreemodeFemale01)
             {
                 Function.Call(Hash.SET_PED_COMPONENT_VARIATION, Game.Player.Character, 5, 45, 0, 2);
             }
@@ -46,23 +46,23 @@ namespace OnTheGoLooting
         {
             // Drawable 0 on the same slot used in AddDuffel removes the bag for each model; other
             // models are left unchanged.
-            if (Game.Player.Character.Model == (int)PedHash.Franklin)
+            if (Game.Player.Character.Model == PedHash.Franklin)
             {
                 Function.Call(Hash.SET_PED_COMPONENT_VARIATION, Game.Player.Character, 9, 0, 0, 2);
             }
-            if (Game.Player.Character.Model == (int)PedHash.Michael)
+            if (Game.Player.Character.Model == PedHash.Michael)
             {
                 Function.Call(Hash.SET_PED_COMPONENT_VARIATION, Game.Player.Character, 9, 0, 0, 2);
             }
-            if (Game.Player.Character.Model == (int)PedHash.Trevor)
+            if (Game.Player.Character.Model == PedHash.Trevor)
             {
                 Function.Call(Hash.SET_PED_COMPONENT_VARIATION, Game.Player.Character, 9, 0, 0, 2);
             }
-            if (Game.Player.Character.Model == (int)PedHash.FreemodeMale01)
+            if (Game.Player.Character.Model == PedHash.FreemodeMale01)
             {
                 Function.Call(Hash.SET_PED_COMPONENT_VARIATION, Game.Player.Character, 5, 0, 0, 2);
             }
-            if (Game.Player.Character.Model == (int)PedHash.FreemodeFemale01)
+            if (Game.Player.Character.Model == PedHash.FreemodeFemale01)
             {
                 Function.Call(Hash.SET_PED_COMPONENT_VARIATION, Game.Player.Character, 5, 0, 0, 2);
             }
@@ -95,7 +95,7 @@ namespace OnTheGoLooting
             var targetPos = Game.Player.Character.GetOffsetPosition(new Vector3(0, 0.1f, 0));
             var camPos = polar3DToWorld3D(targetPos, _radius, _polarAngleDeg, _azimuthAngleDeg);
 
-            World.RenderingCamera.Position = new Vector3(camPos.X, camPos.Y, camPos.Z);
+            World.RenderingCamera.Position = camPos;
             World.RenderingCamera.PointAt(targetPos);
         }
         public static Vector3 polar3DToWorld3D(Vector3 entityPosition, float radius, float polarAngleDeg, float azimuthAngleDeg)

@@ -23,11 +23,11 @@ namespace OnTheGoLooting
             {
                 case 10:
                     {
-                        World.DrawMarker(MarkerType.VerticalCylinder, new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z), new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0f, 0f, 0f), Color.FromArgb(0, 0, 225));
+                        World.DrawMarker(MarkerType.VerticalCylinder, trolly.Position, new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0f, 0f, 0f), Color.FromArgb(0, 0, 225));
                         // The dictionary is requested every frame while the player is in range, so
                         // it is usually loaded by the time the key is pressed. The press still
                         // waits until it is.
-                        if (Game.Player.Character.Position.DistanceTo(new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z)) < 1)
+                        if (Game.Player.Character.Position.DistanceTo(trolly.Position) < 1)
                         {
                             Function.Call(Hash.REQUEST_ANIM_DICT, "anim@heists@ornate_bank@grab_cash");
                             DisplayHelpTextThisFrame("Press ~INPUT_CONTEXT~ to take the " + text);
@@ -51,7 +51,7 @@ namespace OnTheGoLooting
                                 Script.Wait(1500);
                                 DelDuffel();
                                 Function.Call(Hash.REQUEST_ANIM_DICT, "anim@heists@ornate_bank@grab_cash");
-                                var bagmodel = new Model(("hei_p_m_bag_var22_arm_s"));
+                                var bagmodel = new Model("hei_p_m_bag_var22_arm_s");
                                 bagmodel.Request(250);
                                 if (bagmodel.IsValid && bagmodel.IsInCdImage)
                                 {
@@ -92,7 +92,7 @@ namespace OnTheGoLooting
                             Script.Wait(50);
                         // Placed at the trolley with only its yaw copied. It stays frozen and
                         // hidden until case 50 swaps it in for the original.
-                        trollyreplace = World.CreatePropNoOffset(trollyreplacemodel, new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z), true);
+                        trollyreplace = World.CreatePropNoOffset(trollyreplacemodel, trolly.Position, true);
                         trollyreplace.Rotation = new Vector3(0.0f, 0.0f, trolly.Rotation.Z);
                         trollyreplace.IsPositionFrozen = true;
                         trollyreplace.IsVisible = false;
@@ -115,7 +115,7 @@ namespace OnTheGoLooting
                         Vector3 cameraPos = polar3DToWorld3D(position, _radius, _polarAngleDeg, _azimuthAngleDeg);
                         while (CutsceneCam == null)
                         {
-                            CutsceneCam = World.CreateCamera(new Vector3(cameraPos.X, cameraPos.Y, cameraPos.Z), new Vector3(0.0f, 0.0f, 0.0f), 50.0f);
+                            CutsceneCam = World.CreateCamera(cameraPos, new Vector3(0.0f, 0.0f, 0.0f), 50.0f);
                             Script.Wait(0);
                         }
                         CamRotate();
@@ -159,8 +159,8 @@ namespace OnTheGoLooting
                     // again.
                     if (Function.Call<float>(Hash.GET_SYNCHRONIZED_SCENE_PHASE, goldanimscene11) > .99f)
                     {
-                        World.DrawMarker(MarkerType.VerticalCylinder, new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z), new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0f, 0f, 0f), Color.FromArgb(0, 0, 225));
-                        if (Game.Player.Character.Position.DistanceTo(new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z)) < 1.5)
+                        World.DrawMarker(MarkerType.VerticalCylinder, trolly.Position, new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0f, 0f, 0f), Color.FromArgb(0, 0, 225));
+                        if (Game.Player.Character.Position.DistanceTo(trolly.Position) < 1.5)
                         {
                             TimerBar2 = true;
                             Function.Call(Hash.ATTACH_ENTITY_TO_ENTITY, handlootprop, Game.Player.Character, Function.Call<int>(Hash.GET_PED_BONE_INDEX, Game.Player.Character, 60309), 0f, 0f, 0f, 0f, 0f, 0f, false, false, false, false, 0, true);
@@ -188,8 +188,8 @@ namespace OnTheGoLooting
                     break;
                 case 31:
                     CamRotate();
-                    World.DrawMarker(MarkerType.VerticalCylinder, new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z), new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0f, 0f, 0f), Color.FromArgb(0, 0, 225));
-                    if (Game.Player.Character.Position.DistanceTo(new Vector3(trolly.Position.X, trolly.Position.Y, trolly.Position.Z)) < 1.5)
+                    World.DrawMarker(MarkerType.VerticalCylinder, trolly.Position, new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0.0f, 0.0f, 0.0f), new Vector3(0f, 0f, 0f), Color.FromArgb(0, 0, 225));
+                    if (Game.Player.Character.Position.DistanceTo(trolly.Position) < 1.5)
                     {
                         DisplayHelpTextThisFrame("Click ~INPUT_ATTACK~ To Grab Faster, Stop Clicking ~INPUT_ATTACK~ To Grab Slower ");
                         if (Game.IsControlJustPressed(GTA.Control.Attack))

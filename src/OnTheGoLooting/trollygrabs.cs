@@ -281,7 +281,7 @@ namespace OnTheGoLooting
 
                     // Each trolley model is searched within 1.5 units of the player. Every match
                     // calls its grab routine, and the static field keeps the last match found.
-                    Prop[] gold1 = World.GetNearbyProps(new Vector3(Game.Player.Character.Position.X, Game.Player.Character.Position.Y, Game.Player.Character.Position.Z), 1.5f, new Model[]{new Model("ch_prop_gold_trolly_01a")});
+                    Prop[] gold1 = World.GetNearbyProps(Game.Player.Character.Position, 1.5f, new Model[]{new Model("ch_prop_gold_trolly_01a")});
                     if (gold1.Length > 0)
                     {
                         for (int i = 0; i < gold1.Length; i++)
@@ -298,7 +298,7 @@ namespace OnTheGoLooting
                             }
                         }
                     }
-                    Prop[] gold2 = World.GetNearbyProps(new Vector3(Game.Player.Character.Position.X, Game.Player.Character.Position.Y, Game.Player.Character.Position.Z), 1.5f, new Model[]{new Model("ch_prop_gold_trolly_01b")});
+                    Prop[] gold2 = World.GetNearbyProps(Game.Player.Character.Position, 1.5f, new Model[]{new Model("ch_prop_gold_trolly_01b")});
                     if (gold2.Length > 0)
                     {
                         for (int i = 0; i < gold2.Length; i++)
@@ -311,7 +311,7 @@ namespace OnTheGoLooting
                         }
                     }
 
-                    Prop[] gold3 = World.GetNearbyProps(new Vector3(Game.Player.Character.Position.X, Game.Player.Character.Position.Y, Game.Player.Character.Position.Z), 1.5f, new Model[]{new Model("ch_prop_gold_trolly_01c")});
+                    Prop[] gold3 = World.GetNearbyProps(Game.Player.Character.Position, 1.5f, new Model[]{new Model("ch_prop_gold_trolly_01c")});
                     if (gold3.Length > 0)
                     {
                         for (int i = 0; i < gold3.Length; i++)
@@ -324,7 +324,7 @@ namespace OnTheGoLooting
                         }
                     }
 
-                    Prop[] cash1 = World.GetNearbyProps(new Vector3(Game.Player.Character.Position.X, Game.Player.Character.Position.Y, Game.Player.Character.Position.Z), 1.5f, new Model[]{new Model("ch_prop_ch_cash_trolly_01a")});
+                    Prop[] cash1 = World.GetNearbyProps(Game.Player.Character.Position, 1.5f, new Model[]{new Model("ch_prop_ch_cash_trolly_01a")});
                     if (cash1.Length > 0)
                     {
                         for (int i = 0; i < cash1.Length; i++)
@@ -336,7 +336,7 @@ namespace OnTheGoLooting
                             }
                         }
                     }
-                    Prop[] cash2 = World.GetNearbyProps(new Vector3(Game.Player.Character.Position.X, Game.Player.Character.Position.Y, Game.Player.Character.Position.Z), 1.5f, new Model[]{new Model("ch_prop_ch_cash_trolly_01b")});
+                    Prop[] cash2 = World.GetNearbyProps(Game.Player.Character.Position, 1.5f, new Model[]{new Model("ch_prop_ch_cash_trolly_01b")});
                     if (cash2.Length > 0)
                     {
                         for (int i = 0; i < cash2.Length; i++)
@@ -349,7 +349,7 @@ namespace OnTheGoLooting
                         }
                     }
 
-                    Prop[] cash3 = World.GetNearbyProps(new Vector3(Game.Player.Character.Position.X, Game.Player.Character.Position.Y, Game.Player.Character.Position.Z), 1.5f, new Model[]{new Model("ch_prop_ch_cash_trolly_01c")});
+                    Prop[] cash3 = World.GetNearbyProps(Game.Player.Character.Position, 1.5f, new Model[]{new Model("ch_prop_ch_cash_trolly_01c")});
                     if (cash3.Length > 0)
                     {
                         for (int i = 0; i < cash3.Length; i++)
@@ -362,7 +362,7 @@ namespace OnTheGoLooting
                         }
                     }
 
-                    Prop[] diamond1 = World.GetNearbyProps(new Vector3(Game.Player.Character.Position.X, Game.Player.Character.Position.Y, Game.Player.Character.Position.Z), 1.5f, new Model[]{new Model("ch_prop_diamond_trolly_01a")});
+                    Prop[] diamond1 = World.GetNearbyProps(Game.Player.Character.Position, 1.5f, new Model[]{new Model("ch_prop_diamond_trolly_01a")});
                     if (diamond1.Length > 0)
                     {
                         for (int i = 0; i < diamond1.Length; i++)
@@ -374,7 +374,7 @@ namespace OnTheGoLooting
                             }
                         }
                     }
-                    Prop[] diamond2 = World.GetNearbyProps(new Vector3(Game.Player.Character.Position.X, Game.Player.Character.Position.Y, Game.Player.Character.Position.Z), 1.5f, new Model[]{new Model("ch_prop_diamond_trolly_01b")});
+                    Prop[] diamond2 = World.GetNearbyProps(Game.Player.Character.Position, 1.5f, new Model[]{new Model("ch_prop_diamond_trolly_01b")});
                     if (diamond2.Length > 0)
                     {
                         for (int i = 0; i < diamond2.Length; i++)
@@ -387,7 +387,7 @@ namespace OnTheGoLooting
                         }
                     }
 
-                    Prop[] diamond3 = World.GetNearbyProps(new Vector3(Game.Player.Character.Position.X, Game.Player.Character.Position.Y, Game.Player.Character.Position.Z), 1.5f, new Model[]{new Model("ch_prop_diamond_trolly_01c")});
+                    Prop[] diamond3 = World.GetNearbyProps(Game.Player.Character.Position, 1.5f, new Model[]{new Model("ch_prop_diamond_trolly_01c")});
                     if (diamond3.Length > 0)
                     {
                         for (int i = 0; i < diamond3.Length; i++)
@@ -400,7 +400,7 @@ namespace OnTheGoLooting
                         }
                     }
                     
-                    Prop[] coke1 = World.GetNearbyProps(new Vector3(Game.Player.Character.Position.X, Game.Player.Character.Position.Y, Game.Player.Character.Position.Z), 1.5f, new Model[]{new Model("imp_prop_impexp_coke_trolly")});
+                    Prop[] coke1 = World.GetNearbyProps(Game.Player.Character.Position, 1.5f, new Model[]{new Model("imp_prop_impexp_coke_trolly")});
                     if (coke1.Length > 0)
                     {
                         for (int i = 0; i < coke1.Length; i++)

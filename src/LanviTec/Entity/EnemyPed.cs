@@ -27,7 +27,7 @@ namespace LanviTec.Entity
             set
             {
                 _pedConeEnabled = value;
-                Function.Call(Hash.SET_BLIP_SHOW_CONE, (InputArgument)Handle.AttachedBlip, value, 11);
+                Function.Call(Hash.SET_BLIP_SHOW_CONE, Handle.AttachedBlip, value, 11);
             }
         }
 
